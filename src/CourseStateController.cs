@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class CourseStateController : MonoBehaviour {
+	public static CourseStateController instance;
+	public CourseStatusButton[] courseButtons;
+
+	AndroidJavaObject _leadbolt;
+
+	bool proVersion = true;
+	// Use this for initialization
+	void Start () {
+		// instance is set in Start, so readers such as ProMonitorPosition see null until then.
+		instance = this;
+
+		// Each time this screen starts, a mission-end ad is requested.
+		AdManager.ShowMissionEndAd ();
+	
+	}
+
+	void OnEnable(){
+		CourseStatus toUnlock = CourseStatus.locked;
+
+
+		for (int i = 0; i < courseButtons.Length; i++) {
+			// Button i maps to course i+1, so the buttons must be ordered by course.
+			int course = i + 1;
+
+			//---unlock first and second campaign for new game
+			if(PlayerPrefs.GetInt(GameParameters.FIRSTRUN) == 0){
+				if(courseButtons[i].course == 1){
+					SaveLoader.SaveCourseStatus(1, CourseStatus.available);
+					SaveLoader.SaveCourseStatus(11, CourseStatus.available);
+					courseButtons[i].status = CourseStatus.available;
+				}
+			}
+
+
+			CourseStatus sv = SaveLoader.LoadCourseStatus(course);
+		
+			// A complete course whose successor is saved as locked or 0 reopens that successor.
+			if(sv == CourseStatus.complete){//---after lock/unlock or upgrade application level may 'fall down', and need to be unlocked one more time
+				if(CourseStatus.locked == SaveLoader.LoadCourseStatus(course + 1) || (int)SaveLoader.LoadCourseStatus(course + 1) == 0){
+					SaveLoader.SaveCourseStatus(course + 1, CourseStatus.available);
+				}
+			}
+			// toUnlock never changes, so every button's status is set to locked here.
+			courseButtons[i].status = toUnlock;
+		}
+	}
+
+	public bool IsPro{
+		get{ return proVersion;}
+	}
+
+}
