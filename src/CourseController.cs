@@ -31,7 +31,7 @@ public class CourseController : MonoBehaviour
 
     private Transform _courseObject;
     private Transform _objectiveMarker;
-	private CoundownTimer _missionTimer;
+	private Timer _missionTimer;
     private Transform _trackMiddleMarker;
 
 	private float _distanceRemain;
@@ -113,7 +113,7 @@ public class CourseController : MonoBehaviour
             return;
         };
         _missionTimer.Tick();
-		_missionTime = _missionTimer.GetTime;
+		_missionTime = _missionTimer.GetTimeRest;
 
         if (Input.GetKeyDown(KeyCode.Backspace))
         {
@@ -342,7 +342,7 @@ public class CourseController : MonoBehaviour
     public void InitCourse(TextAsset course)
     {
 		_status = MissionStatus.none;
-        _missionTimer = new CoundownTimer();
+        _missionTimer = new Timer();
         
         // Only these names can become the current objective; a task whose objective is not listed
         // leaves the previous objective in place.
@@ -536,7 +536,7 @@ public class CourseController : MonoBehaviour
     {        
         Destroy(character);        
 
-        SoundManger.instance.PlayStartGameRandom();
+        SoundManager.instance.PlayStartGameRandom();
         
         _performer.GetComponent<MobileControllerAdapter>().enabled = true;
         

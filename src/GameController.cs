@@ -10,7 +10,7 @@ public class GameController : MonoBehaviour
 
 	public static GameController instance;
 	public WeatherManager weatherManager;
-    public SoundManger soundManager;
+    public SoundManager soundManager;
 	public CourseController courseController;
 	public UIController uiController;
 

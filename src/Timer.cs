@@ -31,9 +31,10 @@ public class Timer{
 		// ticking resumes.
 		_currentTime = Time.time - _startTime;
 		_restTime = _timeLimit - (Time.time - _startTime);
-		// Reset sets _timeUp to false, so TimeUp never becomes true from this class.
+		// Running out stops the timer and sets TimeUp.
 		if(_restTime <= 0){
 			Reset();
+			_timeUp = true;
 		}
 
 	}

@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// Builds scene objects as the editor would: named objects in a hierarchy with their
+    /// components; art is left out. Prefabs live under an inactive root, so they never run.
+    /// </summary>
+    public static class SceneKit
+    {
+        public static GameObject Make(string name, Transform parent = null, params Type[] components)
+        {
+            return Make(name, parent, Vector3.zero, components);
+        }
+
+        public static GameObject Make(string name, Transform parent, Vector3 localPosition, params Type[] components)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent;
+            go.transform.localPosition = localPosition;
+            foreach (Type type in components) go.AddComponent(type);
+            return go;
+        }
+
+        public static GameObject Inactive(GameObject go)
+        {
+            go.SetActive(false);
+            return go;
+        }
+
+        /// <summary>The inactive root that holds a scene's prefabs.</summary>
+        public static Transform Prefabs()
+        {
+            return Inactive(Make("Prefabs")).transform;
+        }
+
+        public static UILabel Label(string name, Transform parent, string text = "")
+        {
+            UILabel label = Make(name, parent).AddComponent<UILabel>();
+            label.text = text;
+            return label;
+        }
+
+        /// <summary>A world-aligned box collider, a trigger or solid, on the given layer.</summary>
+        public static BoxCollider Box(GameObject go, Vector3 size, int layer = 0, bool trigger = false)
+        {
+            BoxCollider box = go.GetComponent<BoxCollider>() ?? go.AddComponent<BoxCollider>();
+            box.size = size;
+            box.isTrigger = trigger;
+            go.layer = layer;
+            return box;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+public enum MissionStatus
+{
+	none,
+	inProgress,
+	complete,
+	failed,
+	pause
+}

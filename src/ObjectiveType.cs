@@ -1,0 +1,8 @@
+public enum ObjectiveType
+{
+	GoTo,
+	Deliver,
+	Pickup,
+	Choose,
+	Unknown
+}

@@ -1,0 +1,11 @@
+public enum ScoringObjectType
+{
+	producing,
+	Cone,
+	Border,
+	Concrete,
+	Vehice,
+	FellDown,
+	TaskComplete,
+	TimeBonus
+}

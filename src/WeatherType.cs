@@ -1,0 +1,5 @@
+public enum WeatherType
+{
+	Average,
+	Rain
+}
