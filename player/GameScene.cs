@@ -1,13 +1,216 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using static Host.SceneKit;
 
 namespace Host
 {
-    /// <summary>Build index 2: the game scene.</summary>
+    /// <summary>
+    /// Build index 2: the game scene. A straight road runs north from z = 0 to z = 500; every
+    /// course starts near its south end and has its accident site at the north end.
+    /// </summary>
     public static class GameScene
     {
+        public static readonly int[] Courses = { 1, 2, 3, 4, 5, 6, 7, 8, 11, 12, 13, 14, 15, 16, 17, 18 };
+        public const float RoadLength = 500f;
+
         public static void Build()
         {
+            Transform prefabs = Prefabs();
+            Transform ui = Make("UI Root", null, typeof(UIRoot)).transform;
+
+            CourseController course = Make("CourseController", null, typeof(CourseController)).GetComponent<CourseController>();
+            Environment(course.transform);
+
+            Spawner spawner = Make("Spawner", null, typeof(Spawner)).GetComponent<Spawner>();
+            spawner.spawnable = new[]
+            {
+                Vehicle("Police", prefabs, true), Vehicle("Ambulance", prefabs, false), Vehicle("Firetruck", prefabs, false),
+                Vehicle("Bus", prefabs, false), Make("Female", prefabs, typeof(MeshRenderer)), Make("Male", prefabs, typeof(MeshRenderer))
+            };
+            course.spawner = spawner;
+
+            GameController game = Make("GameController", null, typeof(GameController)).GetComponent<GameController>();
+            game.developMode = false;
+            game.courseController = course;
+            game.uiController = Hud(ui, course);
+            course.scoreUIController = Results(ui);
+            game.uiController.missionCompleteScreen = course.scoreUIController.gameObject;
+            game.soundManager = Make("SoundManager", null, typeof(AudioSource), typeof(SoundManager)).GetComponent<SoundManager>();
+            game.soundManager.startGameClips = new[] { new AudioClip("Lets go") };
+            game.soundManager.duringGameClips = new[] { new AudioClip("Hurry up"), new AudioClip("Drive carefully") };
+            game.weatherManager = Make("WeatherManager", null, typeof(WeatherManager)).GetComponent<WeatherManager>();
+            Weather average = Make("Average", prefabs, typeof(Weather)).GetComponent<Weather>();
+            average.visualEffects = new VisualEffect[0];
+            average.soundEffects = new SoundEffect[0];
+            game.weatherManager.weathers = new[] { average };
+
+            GameObject camera = Make("Main Camera", null, new Vector3(0f, 40f, -10f), typeof(Camera), typeof(CarCameras), typeof(CarCamerasController), typeof(TargetFinder));
+            camera.tag = "MainCamera";
+        }
+
+        /// <summary>Terrain, the road, cones and borders, and one object for each course.</summary>
+        static void Environment(Transform parent)
+        {
+            Transform environment = Make("Environment", parent).transform;
+            Make("Terrain", environment);
+            GameObject roadObject = Make("RoadObject", Make("Road", environment).transform, typeof(RoadObjectScript));
+            RoadObjectScript road = roadObject.GetComponent<RoadObjectScript>();
+            road.roadWidth = 10f;
+            road.leftVecs = Enumerable.Range(0, 101).Select(i => new Vector3(-5f, 0f, i * 5f)).ToArray();
+            road.rightVecs = Enumerable.Range(0, 101).Select(i => new Vector3(5f, 0f, i * 5f)).ToArray();
+            Box(roadObject, new Vector3(10f, 1f, RoadLength), Layers.ROAD).center = new Vector3(0f, -0.5f, RoadLength / 2f);
+
+            Transform scoring = Make("Scoring", environment).transform;
+            foreach (float z in new[] { 100f, 200f, 300f })
+                Scoring("Cone", scoring, new Vector3(-2f, 0.5f, z), new Vector3(0.5f, 1f, 0.5f), ScoringObjectType.Cone);
+            Scoring("Border", scoring, new Vector3(-6f, 0.5f, RoadLength / 2f), new Vector3(1f, 1f, RoadLength), ScoringObjectType.Border);
+            Scoring("Border", scoring, new Vector3(6f, 0.5f, RoadLength / 2f), new Vector3(1f, 1f, RoadLength), ScoringObjectType.Border);
+
+            foreach (int id in Courses)
+            {
+                Transform courseObject = Inactive(Make("Course_" + id, environment)).transform;
+                Make(CoursePrefs.DECOR, courseObject, new Vector3(9f, 0f, RoadLength - 10f), typeof(MeshRenderer));
+                Make(CoursePrefs.PLAYER, courseObject, new Vector3(2f, 1.5f, 10f + id % 10 * 2f));
+                Box(Inactive(Make("GoTo", courseObject, new Vector3(2f, 1.5f, RoadLength - 30f), typeof(HookStateTransiever))), new Vector3(8f, 4f, 12f), 0, true);
+            }
+        }
+
+        static void Scoring(string name, Transform parent, Vector3 position, Vector3 size, ScoringObjectType type)
+        {
+            GameObject go = Make(name, parent, position, typeof(ScoringObject), typeof(MeshRenderer));
+            Box(go, size);
+            ScoringObject scoring = go.GetComponent<ScoringObject>();
+            scoring.type = type;
+            scoring.points = Config.lowPenalty;
+        }
+
+        /// <summary>A vehicle prefab: the truck on the truck layer, its driving, a door the driver walks to.</summary>
+        static GameObject Vehicle(string name, Transform prefabs, bool siren)
+        {
+            GameObject go = Make(name, prefabs, typeof(Truck), typeof(MobileControllerAdapter), typeof(Distanceometr), typeof(Drivetrain), typeof(Rigidbody));
+            go.tag = Config.PlayerTag;
+            Box(go, new Vector3(2.4f, 2.5f, 6f), Layers.TRUCK);
+            go.rigidbody.mass = 1500f;
+            Make("Body", go.transform, typeof(MeshRenderer));
+            Make("door", go.transform, new Vector3(-1.3f, 0.5f, 1.5f));
+
+            Truck truck = go.GetComponent<Truck>();
+            truck.smoke = Inactive(Make("Smoke", go.transform, typeof(ParticleSystem)));
+            truck.flashingLight = Inactive(Make("FlashingLight", go.transform));
+            if (siren) truck.siren = new AudioClip("Siren");
+
+            MobileControllerAdapter adapter = go.GetComponent<MobileControllerAdapter>();
+            adapter.drivetrain = go.GetComponent<Drivetrain>();
+            adapter.throttleButton = new MobileControllerAdapter.TouchButton();
+            adapter.brakeButton = new MobileControllerAdapter.TouchButton();
+            adapter.handbrakeButton = new MobileControllerAdapter.TouchButton();
+            adapter.gearUpButton = new MobileControllerAdapter.TouchButton();
+            adapter.gearDownButton = new MobileControllerAdapter.TouchButton();
+            adapter.steerLeft = new MobileControllerAdapter.TouchButton();
+            adapter.steerRigth = new MobileControllerAdapter.TouchButton();
+            return go;
+        }
+
+        /// <summary>The HUD and every screen UIController names; the settings live on the pause screen.</summary>
+        static UIController Hud(Transform ui, CourseController course)
+        {
+            UIController c = Make("UIController", ui, typeof(UIController)).GetComponent<UIController>();
+            Transform hud = Make("GameScreen", ui).transform;
+            c.gameScreen = hud.gameObject;
+            Make("Gas", hud, typeof(NGUIClickHandler), typeof(GasButton));
+            Make("Brake", hud, typeof(NGUIClickHandler), typeof(BrakeButton));
+            c.steerButtons = Make("Arrows", hud);
+            Make("Left", c.steerButtons.transform, typeof(NGUIClickHandler));
+            Make("Right", c.steerButtons.transform, typeof(NGUIClickHandler));
+            Make("Pause", hud, typeof(PauseButton));
+            c.taskLabel = Label("Task", hud);
+            c.timeLabel = Label("Time", hud);
+            c.speedoMeter = Label("Speed", hud);
+            c.distanceLabel = Label("Distance", hud);
+            c.pointCounter = Label("Points", hud);
+            Label("Health", hud).gameObject.AddComponent<Health>();
+            Make("Damage", hud, typeof(UISlider), typeof(DamageListener));
+
+            Transform popups = Make("Popups", hud).transform;
+            c.floatingPoints = Popup("Floating", popups, "");
+            c.lowPenaltyPoints = Popup("LowPenalty", popups, "-" + Config.lowPenalty);
+            c.mediumPenaltyPoints = Popup("MediumPenalty", popups, "-" + Config.mediumPenalty);
+            c.highPenaltyPoints = Popup("HighPenalty", popups, "-" + Config.highPenalty);
+            c.mediumRewardPoints = Popup("MediumReward", popups, "+" + Config.normalReward);
+            c.nullRewardPoints = Popup("NullReward", popups, "+" + Config.lowReward);
+
+            c.briefingScreen = Inactive(Make("BriefingScreen", ui));
+            c.briefingMessageLabel = Label("Briefing", c.briefingScreen.transform);
+            c.chooseScreen = Inactive(Make("ChooseScreen", ui));
+            foreach (ChooseType type in new[] { ChooseType.Police, ChooseType.Ambulance, ChooseType.Firetruck, ChooseType.Bus, ChooseType.Self })
+            {
+                ChooseButton button = Make(type.ToString(), c.chooseScreen.transform, typeof(ChooseButton)).GetComponent<ChooseButton>();
+                button.type = type;
+                button.controller = course;
+            }
+            c.missionFailedScreen = Inactive(Make("MissionFailedScreen", ui));
+            c.messageLabel = Label("Message", c.missionFailedScreen.transform);
+            Make("Restart", c.missionFailedScreen.transform, typeof(Restart)).GetComponent<Restart>().currentScreen = c.missionFailedScreen;
+
+            c.pauseScreen = Inactive(Make("PauseScreen", ui));
+            Make("Resume", c.pauseScreen.transform, typeof(PauseButton));
+            Make("Restart", c.pauseScreen.transform, typeof(Restart)).GetComponent<Restart>().currentScreen = c.pauseScreen;
+            Settings(c.pauseScreen.transform);
+
+            c.gameOverScreen = Inactive(Make("GameOverScreen", ui));
+            c.courseSelectionScreen = Inactive(Make("CourseSelectionScreen", ui));
+            c.loadingScreen = Inactive(Make("LoadingScreen", ui));
+            return c;
+        }
+
+        static GameObject Popup(string name, Transform parent, string text)
+        {
+            GameObject go = Inactive(Make(name, parent, typeof(UISprite)));
+            Label("Points", go.transform, text);
+            return go;
+        }
+
+        static void Settings(Transform parent)
+        {
+            SettingsController s = Make("Settings", null, typeof(SettingsController)).GetComponent<SettingsController>();
+            Transform panel = Make("Settings", parent).transform;
+            s.musicToggle = Toggle("Music", panel);
+            s.soundToggle = Toggle("Sound", panel);
+            s.accelToggle = Toggle("Accelerometer", panel);
+            s.buttonsToggle = Toggle("Buttons", panel);
+            s.sensivitySlider = Make("Sensitivity", panel, typeof(UISlider)).GetComponent<UISlider>();
+            s.sensivitySlider.value = 0.5f;
+        }
+
+        static ToggleButton Toggle(string name, Transform parent)
+        {
+            ToggleButton toggle = Make(name, parent, typeof(ToggleButton)).GetComponent<ToggleButton>();
+            toggle.stateOn = Make("On", toggle.transform);
+            toggle.stateOff = Make("Off", toggle.transform);
+            return toggle;
+        }
+
+        /// <summary>The results screen: every counter, both signs, the next and restart buttons, reward badges.</summary>
+        static ScoreUIController Results(Transform ui)
+        {
+            GameObject screen = Inactive(Make("MissionCompleteScreen", ui, typeof(ScoreUIController), typeof(AudioSource)));
+            ScoreUIController s = screen.GetComponent<ScoreUIController>();
+            foreach (var field in typeof(ScoreUIController).GetFields().Where(f => f.Name.EndsWith("Counter")))
+                field.SetValue(s, Label(char.ToUpper(field.Name[0]) + field.Name.Substring(1, field.Name.Length - 8), screen.transform).gameObject);
+            s.passSign = Inactive(Label("PassSign", screen.transform, "Passed").gameObject);
+            s.notPassSign = Inactive(Label("NotPassSign", screen.transform, "Not passed").gameObject);
+            s.smallHit = new AudioClip("Small hit");
+            s.bigHit = new AudioClip("Big hit");
+            Make("Next", screen.transform, typeof(NextCourse));
+            Make("Restart", screen.transform, typeof(Restart)).GetComponent<Restart>().currentScreen = screen;
+            foreach (int percent in new[] { 25, 50, 75 })
+            {
+                RewardStack reward = Make("Reward" + percent, screen.transform, typeof(RewardStack)).GetComponent<RewardStack>();
+                reward.pointsPercentLimit = percent;
+                reward.filledReward = Inactive(Label("Filled", reward.transform, percent + "% reward").gameObject);
+            }
+            return s;
         }
     }
 }

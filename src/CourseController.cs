@@ -653,8 +653,8 @@ public class CourseController : MonoBehaviour
 
         scoreUIController.ShowLevelCompleteSign(true);
 
-        // This saves totalPoints, a public field that this class never sets, not the score
-        // controller total.
+        // The score controller total is kept in totalPoints, which is saved and read as Points.
+        totalPoints = _scoreController.TotalPoints;
         SaveLoader.SaveCoursePoints(_course.id, Mathf.FloorToInt(totalPoints));
 
         SaveLoader.SaveCourseStatus(_course.id, CourseStatus.complete);

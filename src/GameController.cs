@@ -58,6 +58,7 @@ public class GameController : MonoBehaviour
             if (task != null)
             {
                 courseController.InitCourse(task);
+                uiController.SetBriefingLabel = new CourseMediator(task).GetNewTask.description;
             }
             else
             {

@@ -59,6 +59,7 @@ public abstract class CarController : MonoBehaviour
 
         transform.Rotate(Vector3.up, steerInput * turnRate * dt * Mathf.Clamp(drivetrain.velo / 5f, -1f, 1f), Space.World);
         transform.position += transform.forward * drivetrain.velo * dt;
+        if (rigidbody != null) rigidbody.driveVelocity = transform.forward * drivetrain.velo;
     }
 }
 

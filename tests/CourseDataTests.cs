@@ -36,14 +36,24 @@ public class CourseDataTests : Harness
     }
 
     [Fact]
-    public void TaskParserReadsACourseFile()
+    public void EveryShippedCourseFileParses()
     {
-        Course course = new TaskParser().Parse(Resources.Load<TextAsset>("Tasks/Course_3"));
+        foreach (int id in Host.GameScene.Courses)
+        {
+            TextAsset document = Resources.Load<TextAsset>("Tasks/Course_" + id);
+            Course course = new TaskParser().Parse(document);
+            CourseMediator mediator = new CourseMediator(document);
 
-        Assert.Equal(3, course.id);
-        Assert.Equal("Course_3", course.name);
-        Assert.Equal("Rain", course.weather.type);
-        Assert.Equal(new[] { "GoTo", "Choose", "GoTo" }, System.Array.ConvertAll(course.tasks, t => t.objective));
-        Assert.Equal("Firetruck", course.tasks[2].vehicle);
+            Assert.Equal(id, course.id);
+            Assert.Equal("Course_" + id, course.name);
+            Assert.Equal(new[] { ObjectiveType.GoTo, ObjectiveType.Choose, ObjectiveType.GoTo }, System.Array.ConvertAll(course.tasks, t => TaskParser.StringToEnum(t.objective)));
+            System.Enum.Parse(typeof(ChooseType), course.tasks[2].vehicle);
+            Assert.Equal(id, mediator.Id);
+            Assert.Equal(course.timeLimit, mediator.CourseTime);
+            Assert.Equal(course.weather == null ? WeatherType.Average : WeatherType.Rain, mediator.Weather);
+            Assert.Equal("GoTo", mediator.GetNewTask.objective);
+        }
+        Assert.Equal("Firetruck", new TaskParser().Parse(Resources.Load<TextAsset>("Tasks/Course_3")).tasks[2].vehicle);
+        Assert.Equal(WeatherType.Rain, new CourseMediator(Resources.Load<TextAsset>("Tasks/Course_3")).Weather);
     }
 }

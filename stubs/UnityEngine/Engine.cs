@@ -25,6 +25,7 @@ namespace UnityEngine
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int deferDepth;
+        static bool inFrame;
         static int pendingLevel = -1;
         static double time, fixedTime;
 
@@ -212,7 +213,8 @@ namespace UnityEngine
                 return;
             }
             c.wait = c.routine.Current;
-            c.frame = frameCount;
+            // What the host delivers between frames happens in the coming frame, as Unity's input does.
+            c.frame = inFrame ? frameCount : frameCount + 1;
             WaitForSeconds w = c.wait as WaitForSeconds;
             if (w != null) c.resumeAt = time + w.seconds;
         }
@@ -349,9 +351,13 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
-                foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-                foreach (Component c in go.components.ToArray()) DestroyNow(c);
-                if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
+                Transform t = go.transform;
+                foreach (Transform child in t.children.ToArray()) DestroyNow(child.gameObject);
+                foreach (Component c in go.components.ToArray())
+                    if (c != t) DestroyNow(c);
+                if (t.parentT != null) t.parentT.children.Remove(t);
+                components.Remove(t);
+                t.destroyed = true;
                 objects.Remove(go);
                 go.live = false;
                 go.destroyed = true;
@@ -411,6 +417,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frameCount++;
+            inFrame = true;
             RunStarts();
             double dt = FrameTime * Time.timeScale;
             double frameEnd = time + dt;
@@ -435,6 +442,7 @@ namespace UnityEngine
             Renderer.UpdateVisibility();
             Input.EndFrame();
             ProcessDestroys();
+            inFrame = false;
             if (pendingLevel >= 0) LoadLevel(pendingLevel);
         }
 

@@ -20,8 +20,10 @@ namespace UnityEngine
         public float mass = 1f;
         public float drag = 1f;
         internal Vector3 velocity;
-        [System.NonSerialized] internal Vector3 measured;
-        [System.NonSerialized] internal Vector3? lastPosition;
+        /// <summary>The motion a car controller gives the body by moving it.</summary>
+        [System.NonSerialized] internal Vector3 driveVelocity;
+
+        internal Vector3 Motion { get { return isKinematic ? driveVelocity : velocity + driveVelocity; } }
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -137,12 +139,6 @@ namespace UnityEngine
                 if (j.offset == null) j.offset = Quaternion.Inverse(t.rotation) * (j.connectedBody.transform.position - t.position);
                 j.connectedBody.transform.position = t.position + t.rotation * j.offset.Value;
             }
-            foreach (Rigidbody rb in Engine.All<Rigidbody>())
-            {
-                Vector3 p = rb.transform.position;
-                rb.measured = rb.lastPosition == null ? Vector3.zero : (p - rb.lastPosition.Value) / dt;
-                rb.lastPosition = p;
-            }
 
             Collider[] colliders = Engine.All<Collider>().Where(c => c.enabled).ToArray();
             HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
@@ -164,7 +160,7 @@ namespace UnityEngine
                     }
                     contacts.Add((a, b));
                     if (_contacts.Contains((a, b))) continue;
-                    Vector3 va = ra != null ? ra.measured : Vector3.zero, vb = rb != null ? rb.measured : Vector3.zero;
+                    Vector3 va = ra != null ? ra.Motion : Vector3.zero, vb = rb != null ? rb.Motion : Vector3.zero;
                     Engine.SendPhysics(a.gameObject, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = vb - va });
                     Engine.SendPhysics(b.gameObject, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = va - vb });
                 }
