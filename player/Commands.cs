@@ -17,6 +17,8 @@ namespace Host
             string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) return true;
             string arg = words.Length > 1 ? words[1] : null;
+            // A path may hold spaces: it runs to the end of the line, or up to send's method.
+            string path = words.Length < 2 ? null : string.Join(" ", words, 1, words.Length - (words[0] == "send" ? 2 : 1));
             float number;
             switch (words[0])
             {
@@ -31,25 +33,24 @@ namespace Host
                 case "press":
                 case "release":
                 case "send":
-                    GameObject target = arg == null ? null : Engine.Find(arg);
+                    GameObject target = string.IsNullOrEmpty(path) ? null : Engine.Find(path);
                     if (target == null)
                     {
-                        Console.WriteLine("> no active object " + arg);
+                        Console.WriteLine("> no active object " + path);
                         return true;
                     }
                     if (words[0] == "click")
                     {
                         if (Disabled(target))
                         {
-                            Console.WriteLine("> " + arg + " is disabled");
+                            Console.WriteLine("> " + path + " is disabled");
                             return true;
                         }
                         target.SendMessage("OnClick");
                     }
                     else if (words[0] == "send")
                     {
-                        if (words.Length < 3) break;
-                        target.SendMessage(words[2]);
+                        target.SendMessage(words[words.Length - 1]);
                     }
                     else
                     {

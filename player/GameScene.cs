@@ -20,7 +20,7 @@ namespace Host
             Transform ui = Make("UI Root", null, typeof(UIRoot)).transform;
 
             CourseController course = Make("CourseController", null, typeof(CourseController)).GetComponent<CourseController>();
-            Environment(course.transform);
+            GameObject testCar = World(Environment(course.transform), prefabs);
 
             Spawner spawner = Make("Spawner", null, typeof(Spawner)).GetComponent<Spawner>();
             spawner.spawnable = new[]
@@ -43,22 +43,25 @@ namespace Host
             Weather average = Make("Average", prefabs, typeof(Weather)).GetComponent<Weather>();
             average.visualEffects = new VisualEffect[0];
             average.soundEffects = new SoundEffect[0];
-            game.weatherManager.weathers = new[] { average };
+            Weather rain = Make("Rain", prefabs, typeof(Weather)).GetComponent<Weather>();
+            rain.type = WeatherType.Rain;
+            rain.visualEffects = new[] { new VisualEffect { effect = Make("Rain drops", prefabs, typeof(PrecipitationBehavior)) } };
+            rain.soundEffects = new[] { new SoundEffect { effect = new AudioClip("Rain"), volume = 1f } };
+            game.weatherManager.weathers = new[] { average, rain };
+
+            GameObject speedometer = Make("Speedometer", ui, typeof(GUIText), typeof(SpeedometerText));
+            speedometer.GetComponent<SpeedometerText>().target = testCar;
 
             GameObject camera = Make("Main Camera", null, new Vector3(0f, 40f, -10f), typeof(Camera), typeof(CarCameras), typeof(CarCamerasController), typeof(TargetFinder));
             camera.tag = "MainCamera";
         }
 
         /// <summary>Terrain, the road, cones and borders, and one object for each course.</summary>
-        static void Environment(Transform parent)
+        static Transform Environment(Transform parent)
         {
             Transform environment = Make("Environment", parent).transform;
-            Make("Terrain", environment);
-            GameObject roadObject = Make("RoadObject", Make("Road", environment).transform, typeof(RoadObjectScript));
-            RoadObjectScript road = roadObject.GetComponent<RoadObjectScript>();
-            road.roadWidth = 10f;
-            road.leftVecs = Enumerable.Range(0, 101).Select(i => new Vector3(-5f, 0f, i * 5f)).ToArray();
-            road.rightVecs = Enumerable.Range(0, 101).Select(i => new Vector3(5f, 0f, i * 5f)).ToArray();
+            Make(CoursePrefs.TERRAIN, environment);
+            GameObject roadObject = Road("RoadObject", Make(CoursePrefs.ROAD, environment).transform, 0f).gameObject;
             Box(roadObject, new Vector3(10f, 1f, RoadLength), Layers.ROAD).center = new Vector3(0f, -0.5f, RoadLength / 2f);
 
             Transform scoring = Make("Scoring", environment).transform;
@@ -74,6 +77,78 @@ namespace Host
                 Make(CoursePrefs.PLAYER, courseObject, new Vector3(2f, 1.5f, 10f + id % 10 * 2f));
                 Box(Inactive(Make("GoTo", courseObject, new Vector3(2f, 1.5f, RoadLength - 30f), typeof(HookStateTransiever))), new Vector3(8f, 4f, 12f), 0, true);
             }
+            return environment;
+        }
+
+        static RoadObjectScript Road(string name, Transform parent, float x)
+        {
+            RoadObjectScript road = Make(name, parent, typeof(RoadObjectScript)).GetComponent<RoadObjectScript>();
+            road.roadWidth = 10f;
+            road.leftVecs = Enumerable.Range(0, 101).Select(i => new Vector3(x - 5f, 0f, i * 5f)).ToArray();
+            road.rightVecs = Enumerable.Range(0, 101).Select(i => new Vector3(x + 5f, 0f, i * 5f)).ToArray();
+            return road;
+        }
+
+        /// <summary>
+        /// What lives beside the missions: wind, traffic on a highway east of the route, obstacles,
+        /// a trailer to the west, static decoration, a test road far west, the template game state.
+        /// </summary>
+        static GameObject World(Transform environment, Transform prefabs)
+        {
+            Box(Make("Wind", environment, new Vector3(0f, 2f, 220f), typeof(WindArea)), new Vector3(20f, 6f, 40f), 0, true);
+
+            RoadObjectScript highway = Road("Highway", environment.FindChild(CoursePrefs.ROAD), 25f);
+            TrafficController traffic = Make(CoursePrefs.TRAFFIC, environment, typeof(TrafficController)).GetComponent<TrafficController>();
+            traffic.minSpeed = 1f;
+            traffic.maxSpeed = 3f;
+            traffic.yOffset = 0.5f;
+            PhysicMaterial ride = new PhysicMaterial("Ride"), wreck = new PhysicMaterial("Wreck");
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject car = Make("Car" + i, traffic.transform, typeof(EasyRoadDriver), typeof(DynamicVehicleBehavior), typeof(MeshRenderer), typeof(Rigidbody));
+                Box(car, new Vector3(2f, 1.5f, 4.5f), Layers.VIHECLE);
+                car.rigidbody.mass = 1000f;
+                EasyRoadDriver driver = car.GetComponent<EasyRoadDriver>();
+                driver.road = highway;
+                driver.driveFromEnd = i % 2 == 1;
+                driver.enabled = false;
+                DynamicVehicleBehavior dynamic = car.GetComponent<DynamicVehicleBehavior>();
+                dynamic.rideMaterial = ride;
+                dynamic.wreckMaterial = wreck;
+            }
+
+            Transform obstacles = Make(CoursePrefs.OBSTACLES, environment).transform;
+            foreach (float z in new[] { 250f, 350f })
+            {
+                GameObject obstacle = Make("Obstacle", obstacles, new Vector3(-2f, 5f, z), typeof(ObstacleBehavior), typeof(ObstaclePlacer), typeof(MeshRenderer));
+                Box(obstacle, Vector3.one);
+                obstacle.GetComponent<ObstacleBehavior>().layers = new LayerMask[] { 1 << Layers.TRUCK };
+            }
+
+            GameObject trailer = Make("Trailer", environment, new Vector3(-30f, 1.5f, 100f), typeof(Trailer), typeof(TrailerHooker), typeof(Axles), typeof(Rigidbody), typeof(MeshRenderer));
+            trailer.tag = "Trailer";
+            Box(trailer, new Vector3(2.4f, 2.5f, 8f));
+            trailer.rigidbody.isKinematic = true;
+            trailer.GetComponent<Axles>().allWheels = new[] { Make("Wheel", trailer.transform, new Vector3(0f, -1f, -2f), typeof(Wheel)).GetComponent<Wheel>() };
+            GameObject hook = Make("Hook", trailer.transform, new Vector3(0f, 0f, 5.5f), typeof(HookStateTransiever));
+            Box(hook, new Vector3(3f, 3f, 3f), 0, true);
+            trailer.GetComponent<TrailerHooker>().hookStateTransiever = hook.GetComponent<HookStateTransiever>();
+
+            Transform decoration = Make("Static decoration", environment, new Vector3(40f, 0f, 0f), typeof(BatchingTest)).transform;
+            foreach (float z in new[] { 100f, 250f, 400f })
+                Make("House", decoration, new Vector3(0f, 0f, z), typeof(MeshRenderer));
+
+            GameObject testCar = Make("Test car", environment, new Vector3(-60f, 0.5f, 0f), typeof(Drivetrain), typeof(MeshRenderer));
+            Road("Test road", environment, -60f).gameObject.AddComponent<TestRoad>().vehicle = testCar;
+
+            GameObject follow = Make("Follow Camera", environment, typeof(Camera), typeof(CameraBehavior));
+            follow.GetComponent<CameraBehavior>().target = testCar;
+            follow.GetComponent<CameraBehavior>().offset = new Vector3(0f, 10f, -15f);
+
+            GameState state = Make("GameState", null, typeof(AudioSource), typeof(GameState)).GetComponent<GameState>();
+            state.spawnPoint = Make("Spawn point", environment, new Vector3(-30f, 0.5f, 20f)).transform;
+            state.playerPrefab = Make("Template player", prefabs, typeof(MeshRenderer));
+            return testCar;
         }
 
         static void Scoring(string name, Transform parent, Vector3 position, Vector3 size, ScoringObjectType type)
@@ -92,8 +167,13 @@ namespace Host
             go.tag = Config.PlayerTag;
             Box(go, new Vector3(2.4f, 2.5f, 6f), Layers.TRUCK);
             go.rigidbody.mass = 1500f;
-            Make("Body", go.transform, typeof(MeshRenderer));
             Make("door", go.transform, new Vector3(-1.3f, 0.5f, 1.5f));
+            CabinSwitcher views = go.AddComponent<CabinSwitcher>();
+            views.body = Make("Body", go.transform, typeof(MeshRenderer));
+            views.cabin = Inactive(Make("Cabin", go.transform, typeof(MeshRenderer)));
+            Parktronic parktronic = go.AddComponent<Parktronic>();
+            parktronic.sign = Make("Parktronic sign", prefabs, typeof(MeshRenderer));
+            Make("Hook Reciever", go.transform, new Vector3(0f, 0f, -3.2f));
 
             Truck truck = go.GetComponent<Truck>();
             truck.smoke = Inactive(Make("Smoke", go.transform, typeof(ParticleSystem)));
@@ -124,6 +204,7 @@ namespace Host
             Make("Left", c.steerButtons.transform, typeof(NGUIClickHandler));
             Make("Right", c.steerButtons.transform, typeof(NGUIClickHandler));
             Make("Pause", hud, typeof(PauseButton));
+            Make("View trigger", hud, typeof(ViewTrigger));
             c.taskLabel = Label("Task", hud);
             c.timeLabel = Label("Time", hud);
             c.speedoMeter = Label("Speed", hud);

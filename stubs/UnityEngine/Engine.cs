@@ -20,9 +20,11 @@ namespace UnityEngine
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> components = new List<Component>();
+        static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> toDestroy = new List<Object>();
+        static readonly HashSet<string> loggedErrors = new HashSet<string>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int deferDepth;
         static bool inFrame;
@@ -43,8 +45,14 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            components.Add(c);
+            Track(c);
             if (c.go.live && deferDepth == 0) Activate(c);
+        }
+
+        static void Track(Component c)
+        {
+            components.Add(c);
+            if (c is MonoBehaviour) behaviours.Add((MonoBehaviour)c);
         }
 
         #region Activation
@@ -142,9 +150,11 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>Like Unity's console with Collapse on, a repeated error is shown once.</summary>
         static void LogException(Exception e, string where)
         {
-            Debug.LogError(e.GetType().Name + ": " + e.Message + " (in " + where + ")");
+            string text = e.GetType().Name + ": " + e.Message + " (in " + where + ")";
+            if (loggedErrors.Add(text)) Debug.LogError(text);
         }
 
         internal static void SendMessage(GameObject go, string name, object value)
@@ -157,7 +167,7 @@ namespace UnityEngine
 
         static void Broadcast(string name)
         {
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour b in behaviours.ToArray())
                 if (b.started && b.enableCalled && !b.destroyed && b.go.live) Call(b, name);
         }
 
@@ -284,7 +294,7 @@ namespace UnityEngine
                 Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.go = go;
                 go.components.Add(copy);
-                components.Add(copy);
+                Track(copy);
                 map[c] = copy;
             }
             if (parent != null)
@@ -369,6 +379,7 @@ namespace UnityEngine
                 if (comp.go.live) Deactivate(comp);
                 comp.go.components.Remove(comp);
                 components.Remove(comp);
+                behaviours.Remove(comp as MonoBehaviour);
             }
             obj.destroyed = true;
         }
@@ -461,6 +472,7 @@ namespace UnityEngine
             coroutines.Clear();
             pendingStart.Clear();
             toDestroy.Clear();
+            loggedErrors.Clear();
             pendingLevel = -1;
             time = fixedTime = 0;
             Time.time = 0;

@@ -141,6 +141,8 @@ namespace UnityEngine
             }
 
             Collider[] colliders = Engine.All<Collider>().Where(c => c.enabled).ToArray();
+            Bounds[] bounds = colliders.Select(c => c.bounds).ToArray();
+            Rigidbody[] bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
             HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
             HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
@@ -148,9 +150,9 @@ namespace UnityEngine
                 for (int k = i + 1; k < colliders.Length; k++)
                 {
                     Collider a = colliders[i], b = colliders[k];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[k];
                     if ((ra == null && rb == null) || ra == rb) continue;
-                    if (!a || !b || !a.bounds.Intersects(b.bounds)) continue;
+                    if (!a || !b || !bounds[i].Intersects(bounds[k])) continue;
                     if (a.isTrigger || b.isTrigger)
                     {
                         triggers.Add((a, b));

@@ -63,21 +63,17 @@ namespace UnityEngine
         public bool enabled = true;
         [NonSerialized] bool _wasVisible;
 
-        public bool isVisible
-        {
-            get
-            {
-                Camera cam = Camera.main;
-                return enabled && gameObject.live && cam != null && cam.Sees(transform.position);
-            }
-        }
+        public bool isVisible { get { return SeenBy(Camera.main); } }
+
+        bool SeenBy(Camera cam) { return enabled && gameObject.live && cam != null && cam.Sees(transform.position); }
 
         /// <summary>After each frame's LateUpdate: OnBecameInvisible where a renderer left the view.</summary>
         internal static void UpdateVisibility()
         {
+            Camera cam = Camera.main;
             foreach (Renderer r in Engine.All<Renderer>())
             {
-                bool visible = r.isVisible;
+                bool visible = r.SeenBy(cam);
                 if (r._wasVisible && !visible) Engine.SendPhysics(r.gameObject, "OnBecameInvisible", null);
                 r._wasVisible = visible;
             }
