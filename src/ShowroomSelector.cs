@@ -18,6 +18,7 @@ public class ShowroomSelector : MonoBehaviour {
 	private bool _direction = false;
 	// Use this for initialization
 	void Start(){
+		Init();
 	}
 
 	/// <summary>
