@@ -350,8 +350,10 @@ namespace UnityEngine
             if (go != null)
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-                foreach (Component c in go.components.ToArray()) DestroyNow(c);
+                foreach (Component c in go.components.ToArray()) if (!(c is Transform)) DestroyNow(c);
                 if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
+                go.transform.destroyed = true;
+                components.Remove(go.transform);
                 objects.Remove(go);
                 go.live = false;
                 go.destroyed = true;
