@@ -10,8 +10,6 @@ namespace Host
     /// </summary>
     public static class MenuScene
     {
-        static readonly int[] CourseIds = { 1, 2, 3, 4, 5, 6, 7, 8, 11, 12, 13, 14, 15, 16, 17, 18 };
-
         public static void Build()
         {
             Transform prefabs = Prefabs();
@@ -77,18 +75,18 @@ namespace Host
             Add<Unlocker>("Unlock", locked.transform).offspring = available;
 
             CourseStateController controller = Add<CourseStateController>("CourseStateController", null);
-            controller.courseButtons = new CourseStatusButton[CourseIds.Length];
+            controller.courseButtons = new CourseStatusButton[GameScene.Courses.Length];
             UIGrid grid = Add<UIGrid>("Grid", screen.transform);
             grid.gameObject.AddComponent<GridRepositioner>();
             grid.maxPerLine = 4;
             grid.cellWidth = 150f;
             grid.cellHeight = 100f;
-            for (int i = 0; i < CourseIds.Length; i++)
+            for (int i = 0; i < GameScene.Courses.Length; i++)
             {
-                CourseStatusButton button = Add<CourseStatusButton>("Course" + CourseIds[i], grid.transform);
-                button.course = CourseIds[i];
+                CourseStatusButton button = Add<CourseStatusButton>("Course" + GameScene.Courses[i], grid.transform);
+                button.course = GameScene.Courses[i];
                 button.level = Config.GameLevelIndex;
-                button.courseDocument = Resources.Load<TextAsset>("Tasks/Course_" + CourseIds[i]);
+                button.courseDocument = Resources.Load<TextAsset>("Tasks/Course_" + GameScene.Courses[i]);
                 button.availableState = available;
                 button.completeState = complete;
                 button.lockedState = locked;

@@ -22,8 +22,8 @@ public class CourseStateController : MonoBehaviour {
 
 
 		for (int i = 0; i < courseButtons.Length; i++) {
-			// Button i maps to course i+1, so the buttons must be ordered by course.
-			int course = i + 1;
+			// Each button names its own course.
+			int course = courseButtons[i].course;
 
 			//---unlock first and second campaign for new game
 			if(PlayerPrefs.GetInt(GameParameters.FIRSTRUN) == 0){

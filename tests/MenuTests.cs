@@ -37,10 +37,13 @@ public class MenuTests : Harness
     {
         PlayerPrefs.SetInt(GameParameters.FIRSTRUN, 1);
         SaveLoader.SaveCourseStatus(1, CourseStatus.complete);
+        SaveLoader.SaveCourseStatus(11, CourseStatus.complete);
+        SaveLoader.SaveCourseStatus(12, CourseStatus.locked);
         Boot();
         Run("click Courses");
         Assert.NotNull(Find("Course1/Complete(Clone)"));
         Assert.NotNull(Find("Course2/Available(Clone)"));
+        Assert.NotNull(Find("Course12/Available(Clone)"));
         Assert.NotNull(Find("Course11/Available(Clone)"));
         Assert.NotNull(Find("Course3/Locked(Clone)"));
 
