@@ -44,7 +44,7 @@ public class MenuTests : Harness
         Assert.NotNull(Find("Course1/Complete(Clone)"));
         Assert.NotNull(Find("Course2/Available(Clone)"));
         Assert.NotNull(Find("Course12/Available(Clone)"));
-        Assert.NotNull(Find("Course11/Available(Clone)"));
+        Assert.NotNull(Find("Course11/Complete(Clone)"));
         Assert.NotNull(Find("Course3/Locked(Clone)"));
 
         Run("click Course3/Locked(Clone)/Unlock");
