@@ -32,6 +32,15 @@ public abstract class Harness : IDisposable
         Engine.Frame();
     }
 
+    /// <summary>Boots, picks the course as the menu does, starts it and waits for the driver's walk.</summary>
+    protected void Play(int course)
+    {
+        Boot();
+        PlayerPrefs.SetString(Prefs.LEVEL, "Course_" + course);
+        Engine.LoadLevel(2);
+        Run("wait 0.1", "send GameController StartGame", "wait 3.5");
+    }
+
     protected void Run(params string[] lines)
     {
         foreach (string line in lines) _commands.Execute(line);

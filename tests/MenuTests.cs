@@ -86,6 +86,7 @@ public class MenuTests : Harness
 
         Run("click Next", "click ShowroomScreen/Play", "wait 1");
         Assert.Equal(90f, Camera.main.transform.rotation.eulerAngles.y, 1);
+        Assert.InRange(Find("Turntable").transform.rotation.eulerAngles.y, 10f, 90f);
         Assert.NotNull(Find("CoursesScreen"));
     }
 

@@ -5,15 +5,6 @@ using Xunit;
 /// <summary>The game scene: a mission from briefing to results, each way to fail, driving and scoring.</summary>
 public class MissionTests : Harness
 {
-    /// <summary>Boots, picks the course as the menu does, starts it and waits for the driver's walk.</summary>
-    void Play(int course)
-    {
-        Boot();
-        PlayerPrefs.SetString(Prefs.LEVEL, "Course_" + course);
-        Engine.LoadLevel(2);
-        Run("wait 0.1", "send GameController StartGame", "wait 3.5");
-    }
-
     void Arrive() { Run("key Backspace", "wait 0.2"); }
 
     string Text(string path) { return Find(path).GetComponent<UILabel>().text; }

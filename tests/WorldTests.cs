@@ -5,16 +5,6 @@ using Xunit;
 /// <summary>The game scene around the missions: weather, traffic, obstacles, views, the template state, the parking aid.</summary>
 public class WorldTests : Harness
 {
-    void Play(int course)
-    {
-        Boot();
-        PlayerPrefs.SetString(Prefs.LEVEL, "Course_" + course);
-        Engine.LoadLevel(2);
-        Run("wait 0.1", "send GameController StartGame", "wait 3.5");
-    }
-
-    static GameObject Named(string name) { return Engine.Objects.First(o => o.name == name); }
-
     [Fact]
     public void RainFollowsThePlayerLoopsItsSoundAndWindPushes()
     {
