@@ -31,7 +31,7 @@ namespace UnityEngine
         static int pendingLevel = -1;
         static double time, fixedTime;
 
-        public static int frameCount { get; private set; }
+        static int frameCount;
 
         /// <summary>Every object of the loaded scenes, prefabs and inactive ones too.</summary>
         public static IEnumerable<GameObject> Objects { get { return objects.ToArray(); } }

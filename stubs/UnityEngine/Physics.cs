@@ -27,9 +27,7 @@ namespace UnityEngine
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (mode == ForceMode.Impulse) velocity += force / mass;
-            else if (mode == ForceMode.VelocityChange) velocity += force;
-            else velocity += force * Time.deltaTime / (mode == ForceMode.Force ? mass : 1f);
+            velocity += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime / mass;
         }
 
         public void Sleep() { velocity = Vector3.zero; }
