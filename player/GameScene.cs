@@ -19,10 +19,10 @@ namespace Host
             Transform prefabs = Prefabs();
             Transform ui = Make("UI Root", null, typeof(UIRoot)).transform;
 
-            CourseController course = Make("CourseController", null, typeof(CourseController)).GetComponent<CourseController>();
+            CourseController course = Add<CourseController>("CourseController", null);
             GameObject testCar = World(Environment(course.transform), prefabs);
 
-            Spawner spawner = Make("Spawner", null, typeof(Spawner)).GetComponent<Spawner>();
+            Spawner spawner = Add<Spawner>("Spawner", null);
             spawner.spawnable = new[]
             {
                 Vehicle("Police", prefabs, true), Vehicle("Ambulance", prefabs, false), Vehicle("Firetruck", prefabs, false),
@@ -30,7 +30,7 @@ namespace Host
             };
             course.spawner = spawner;
 
-            GameController game = Make("GameController", null, typeof(GameController)).GetComponent<GameController>();
+            GameController game = Add<GameController>("GameController", null);
             game.developMode = false;
             game.courseController = course;
             game.uiController = Hud(ui, course);
@@ -39,11 +39,11 @@ namespace Host
             game.soundManager = Make("SoundManager", null, typeof(AudioSource), typeof(SoundManager)).GetComponent<SoundManager>();
             game.soundManager.startGameClips = new[] { new AudioClip("Lets go") };
             game.soundManager.duringGameClips = new[] { new AudioClip("Hurry up"), new AudioClip("Drive carefully") };
-            game.weatherManager = Make("WeatherManager", null, typeof(WeatherManager)).GetComponent<WeatherManager>();
-            Weather average = Make("Average", prefabs, typeof(Weather)).GetComponent<Weather>();
+            game.weatherManager = Add<WeatherManager>("WeatherManager", null);
+            Weather average = Add<Weather>("Average", prefabs);
             average.visualEffects = new VisualEffect[0];
             average.soundEffects = new SoundEffect[0];
-            Weather rain = Make("Rain", prefabs, typeof(Weather)).GetComponent<Weather>();
+            Weather rain = Add<Weather>("Rain", prefabs);
             rain.type = WeatherType.Rain;
             rain.visualEffects = new[] { new VisualEffect { effect = Make("Rain drops", prefabs, typeof(PrecipitationBehavior)) } };
             rain.soundEffects = new[] { new SoundEffect { effect = new AudioClip("Rain"), volume = 1f } };
@@ -82,7 +82,7 @@ namespace Host
 
         static RoadObjectScript Road(string name, Transform parent, float x)
         {
-            RoadObjectScript road = Make(name, parent, typeof(RoadObjectScript)).GetComponent<RoadObjectScript>();
+            RoadObjectScript road = Add<RoadObjectScript>(name, parent);
             road.roadWidth = 10f;
             road.leftVecs = Enumerable.Range(0, 101).Select(i => new Vector3(x - 5f, 0f, i * 5f)).ToArray();
             road.rightVecs = Enumerable.Range(0, 101).Select(i => new Vector3(x + 5f, 0f, i * 5f)).ToArray();
@@ -98,7 +98,7 @@ namespace Host
             Box(Make("Wind", environment, new Vector3(0f, 2f, 220f), typeof(WindArea)), new Vector3(20f, 6f, 40f), 0, true);
 
             RoadObjectScript highway = Road("Highway", environment.FindChild(CoursePrefs.ROAD), 25f);
-            TrafficController traffic = Make(CoursePrefs.TRAFFIC, environment, typeof(TrafficController)).GetComponent<TrafficController>();
+            TrafficController traffic = Add<TrafficController>(CoursePrefs.TRAFFIC, environment);
             traffic.minSpeed = 1f;
             traffic.maxSpeed = 3f;
             traffic.yOffset = 0.5f;
@@ -195,7 +195,7 @@ namespace Host
         /// <summary>The HUD and every screen UIController names; the settings live on the pause screen.</summary>
         static UIController Hud(Transform ui, CourseController course)
         {
-            UIController c = Make("UIController", ui, typeof(UIController)).GetComponent<UIController>();
+            UIController c = Add<UIController>("UIController", ui);
             Transform hud = Make("GameScreen", ui).transform;
             c.gameScreen = hud.gameObject;
             Make("Gas", hud, typeof(NGUIClickHandler), typeof(GasButton));
@@ -226,18 +226,18 @@ namespace Host
             c.chooseScreen = Inactive(Make("ChooseScreen", ui));
             foreach (ChooseType type in new[] { ChooseType.Police, ChooseType.Ambulance, ChooseType.Firetruck, ChooseType.Bus, ChooseType.Self })
             {
-                ChooseButton button = Make(type.ToString(), c.chooseScreen.transform, typeof(ChooseButton)).GetComponent<ChooseButton>();
+                ChooseButton button = Add<ChooseButton>(type.ToString(), c.chooseScreen.transform);
                 button.type = type;
                 button.controller = course;
             }
             c.missionFailedScreen = Inactive(Make("MissionFailedScreen", ui));
             c.messageLabel = Label("Message", c.missionFailedScreen.transform);
-            Make("Restart", c.missionFailedScreen.transform, typeof(Restart)).GetComponent<Restart>().currentScreen = c.missionFailedScreen;
+            Add<Restart>("Restart", c.missionFailedScreen.transform).currentScreen = c.missionFailedScreen;
 
             c.pauseScreen = Inactive(Make("PauseScreen", ui));
             Make("Resume", c.pauseScreen.transform, typeof(PauseButton));
-            Make("Restart", c.pauseScreen.transform, typeof(Restart)).GetComponent<Restart>().currentScreen = c.pauseScreen;
-            Settings(c.pauseScreen.transform);
+            Add<Restart>("Restart", c.pauseScreen.transform).currentScreen = c.pauseScreen;
+            Settings(Make("Settings", c.pauseScreen.transform).transform);
 
             c.gameOverScreen = Inactive(Make("GameOverScreen", ui));
             c.courseSelectionScreen = Inactive(Make("CourseSelectionScreen", ui));
@@ -252,26 +252,6 @@ namespace Host
             return go;
         }
 
-        static void Settings(Transform parent)
-        {
-            SettingsController s = Make("Settings", null, typeof(SettingsController)).GetComponent<SettingsController>();
-            Transform panel = Make("Settings", parent).transform;
-            s.musicToggle = Toggle("Music", panel);
-            s.soundToggle = Toggle("Sound", panel);
-            s.accelToggle = Toggle("Accelerometer", panel);
-            s.buttonsToggle = Toggle("Buttons", panel);
-            s.sensivitySlider = Make("Sensitivity", panel, typeof(UISlider)).GetComponent<UISlider>();
-            s.sensivitySlider.value = 0.5f;
-        }
-
-        static ToggleButton Toggle(string name, Transform parent)
-        {
-            ToggleButton toggle = Make(name, parent, typeof(ToggleButton)).GetComponent<ToggleButton>();
-            toggle.stateOn = Make("On", toggle.transform);
-            toggle.stateOff = Make("Off", toggle.transform);
-            return toggle;
-        }
-
         /// <summary>The results screen: every counter, both signs, the next and restart buttons, reward badges.</summary>
         static ScoreUIController Results(Transform ui)
         {
@@ -284,10 +264,10 @@ namespace Host
             s.smallHit = new AudioClip("Small hit");
             s.bigHit = new AudioClip("Big hit");
             Make("Next", screen.transform, typeof(NextCourse));
-            Make("Restart", screen.transform, typeof(Restart)).GetComponent<Restart>().currentScreen = screen;
+            Add<Restart>("Restart", screen.transform).currentScreen = screen;
             foreach (int percent in new[] { 25, 50, 75 })
             {
-                RewardStack reward = Make("Reward" + percent, screen.transform, typeof(RewardStack)).GetComponent<RewardStack>();
+                RewardStack reward = Add<RewardStack>("Reward" + percent, screen.transform);
                 reward.pointsPercentLimit = percent;
                 reward.filledReward = Inactive(Label("Filled", reward.transform, percent + "% reward").gameObject);
             }

@@ -161,22 +161,10 @@ namespace Host
 
         static void BuildSettings(GameObject screen, GameObject main)
         {
-            SettingsController settings = Add<SettingsController>("SettingsController", null);
-            settings.musicToggle = Toggle("Music", screen.transform, true);
-            settings.soundToggle = Toggle("Sound", screen.transform, true);
-            settings.accelToggle = Toggle("Accelerometer", screen.transform, false);
-            settings.buttonsToggle = Toggle("Buttons", screen.transform, true);
-            settings.music = settings.sounds = settings.virtualInput = true;
+            SettingsController settings = Settings(screen.transform);
             screen.AddComponent<ToggleGroup>().group = new[] { settings.accelToggle, settings.buttonsToggle };
-            settings.sensivitySlider = Add<UISlider>("Sensitivity", screen.transform);
-            settings.sensivitySlider.value = 0.5f;
             settings.sensivitySlider.gameObject.AddComponent<SensorListener>();
             Switcher("Back", screen.transform, screen, main);
-        }
-
-        static T Add<T>(string name, Transform parent) where T : Component
-        {
-            return Make(name, parent, typeof(T)).GetComponent<T>();
         }
 
         static void Switcher(string name, Transform parent, params GameObject[] screens)
@@ -201,15 +189,6 @@ namespace Host
             stats.damage = damage;
             stats.proOnly = proOnly;
             Make("Mesh", stats.transform, typeof(MeshRenderer));
-        }
-
-        static ToggleButton Toggle(string name, Transform parent, bool toggled)
-        {
-            ToggleButton toggle = Add<ToggleButton>(name, parent);
-            toggle.toggled = toggled;
-            toggle.stateOn = Label("On", toggle.transform, "on").gameObject;
-            toggle.stateOff = Label("Off", toggle.transform, "off").gameObject;
-            return toggle;
         }
     }
 }

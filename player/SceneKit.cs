@@ -23,6 +23,34 @@ namespace Host
             return go;
         }
 
+        public static T Add<T>(string name, Transform parent) where T : Component
+        {
+            return Make(name, parent, typeof(T)).GetComponent<T>();
+        }
+
+        /// <summary>SettingsController with its four toggles and the sensitivity slider under panel.</summary>
+        public static SettingsController Settings(Transform panel)
+        {
+            SettingsController settings = Add<SettingsController>("SettingsController", null);
+            settings.musicToggle = Toggle("Music", panel, true);
+            settings.soundToggle = Toggle("Sound", panel, true);
+            settings.accelToggle = Toggle("Accelerometer", panel, false);
+            settings.buttonsToggle = Toggle("Buttons", panel, true);
+            settings.music = settings.sounds = settings.virtualInput = true;
+            settings.sensivitySlider = Add<UISlider>("Sensitivity", panel);
+            settings.sensivitySlider.value = 0.5f;
+            return settings;
+        }
+
+        static ToggleButton Toggle(string name, Transform parent, bool toggled)
+        {
+            ToggleButton toggle = Add<ToggleButton>(name, parent);
+            toggle.toggled = toggled;
+            toggle.stateOn = Label("On", toggle.transform, "on").gameObject;
+            toggle.stateOff = Label("Off", toggle.transform, "off").gameObject;
+            return toggle;
+        }
+
         public static GameObject Inactive(GameObject go)
         {
             go.SetActive(false);

@@ -390,11 +390,7 @@ namespace UnityEngine
             {
                 Object[] batch = toDestroy.ToArray();
                 toDestroy.Clear();
-                foreach (Object obj in batch)
-                {
-                    Transform t = (obj as Component)?.transform;
-                    if (obj is Transform) DestroyNow(t.gameObject); else DestroyNow(obj);
-                }
+                foreach (Object obj in batch) DestroyNow(obj is Transform ? ((Transform)obj).gameObject : obj);
             }
         }
 

@@ -82,12 +82,7 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public T GetComponent<T>()
-        {
-            foreach (Component c in components)
-                if (c is T && !c.destroyed) return (T)(object)c;
-            return default(T);
-        }
+        public T GetComponent<T>() { return (T)(object)FindComponent(typeof(T)); }
 
         internal T[] GetComponents<T>()
         {
