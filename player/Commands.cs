@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -7,10 +8,13 @@ namespace Host
 {
     /// <summary>
     /// Turns typed commands into the input and UI events Unity and NGUI would deliver. Every
-    /// command but wait, axis, tilt, show and quit runs one frame after its event.
+    /// command but wait, axis, tilt, show, look and quit runs one frame after its event.
     /// </summary>
     public class Commands
     {
+        /// <summary>The paths of the objects pressed and not yet released.</summary>
+        readonly HashSet<string> _held = new HashSet<string>();
+
         /// <summary>Runs one command line; false once the session should end.</summary>
         public bool Execute(string line)
         {
@@ -33,6 +37,8 @@ namespace Host
                 case "press":
                 case "release":
                 case "send":
+                case "slide":
+                    if (words[0] == "slide") path = words.Length < 3 ? null : string.Join(" ", words, 1, words.Length - 2);
                     GameObject target = string.IsNullOrEmpty(path) ? null : Engine.Find(path);
                     if (target == null)
                     {
@@ -52,10 +58,18 @@ namespace Host
                     {
                         target.SendMessage(words[words.Length - 1]);
                     }
+                    else if (words[0] == "slide")
+                    {
+                        UISlider slider = target.GetComponent<UISlider>();
+                        if (slider == null || !Number(words[words.Length - 1], out number)) break;
+                        slider.value = Mathf.Clamp01(number);
+                    }
                     else
                     {
                         bool down = words[0] == "press";
-                        UnityEngine.Input.SetMouseButton(0, down);
+                        if (down) _held.Add(PathOf(target.transform));
+                        else _held.Remove(PathOf(target.transform));
+                        UnityEngine.Input.SetMouseButton(0, _held.Count > 0);
                         target.SendMessage("OnPress", down);
                     }
                     Engine.Frame();
@@ -78,6 +92,9 @@ namespace Host
                     return true;
                 case "show":
                     Show();
+                    return true;
+                case "look":
+                    Look();
                     return true;
             }
             Console.WriteLine("> unknown command: " + line.Trim());
@@ -111,11 +128,27 @@ namespace Host
             {
                 UILabel label = go.GetComponent<UILabel>();
                 if (label != null && label.enabled) Console.WriteLine("> " + PathOf(go.transform) + ": " + label.text.Replace("\n", " | "));
+                UIProgressBar bar = go.GetComponent<UIProgressBar>();
+                if (bar != null) Console.WriteLine("> " + PathOf(go.transform) + ": value " + bar.value.ToString("F2", CultureInfo.InvariantCulture));
             }
+            if (AudioListener.pause) Console.WriteLine("> audio: paused");
             if (Truck.instance != null)
             {
                 float speed = Mathf.Abs(Truck.instance.GetComponent<Drivetrain>().velo) * 3.6f;
                 Console.WriteLine("> truck: position " + Truck.instance.transform.position + ", speed " + speed.ToString("F0", CultureInfo.InvariantCulture) + " km/h, hit points " + Truck.instance.HitPoints.ToString("F0", CultureInfo.InvariantCulture));
+            }
+        }
+
+        /// <summary>What a camera, a renderer, a particle system or a playing sound puts in the world.</summary>
+        static void Look()
+        {
+            foreach (GameObject go in Engine.Objects.Where(go => go.activeInHierarchy))
+            {
+                AudioSource audio = go.GetComponent<AudioSource>();
+                bool playing = audio != null && audio.isPlaying;
+                if (!playing && go.GetComponent<Camera>() == null && go.GetComponent<Renderer>() == null && go.GetComponent<ParticleSystem>() == null) continue;
+                Console.WriteLine("> " + PathOf(go.transform) + ": position " + go.transform.position + ", heading " + Mathf.RoundToInt(go.transform.rotation.eulerAngles.y) % 360
+                    + (playing ? ", playing " + audio.clip.name : ""));
             }
         }
     }

@@ -33,7 +33,7 @@ namespace Host
             GameController game = Add<GameController>("GameController", null);
             game.developMode = false;
             game.courseController = course;
-            game.uiController = Hud(ui, course);
+            game.uiController = Hud(ui, course, game);
             course.scoreUIController = Results(ui);
             game.uiController.missionCompleteScreen = course.scoreUIController.gameObject;
             game.soundManager = Make("SoundManager", null, typeof(AudioSource), typeof(SoundManager)).GetComponent<SoundManager>();
@@ -91,7 +91,7 @@ namespace Host
 
         /// <summary>
         /// What lives beside the missions: wind, traffic on a highway east of the route, obstacles,
-        /// a trailer to the west, static decoration, a test road far west, the template game state.
+        /// course 8's trailer to the west, static decoration, a test road far west, the template game state.
         /// </summary>
         static GameObject World(Transform environment, Transform prefabs)
         {
@@ -125,7 +125,7 @@ namespace Host
                 obstacle.GetComponent<ObstacleBehavior>().layers = new LayerMask[] { 1 << Layers.TRUCK };
             }
 
-            GameObject trailer = Make("Trailer", environment, new Vector3(-30f, 1.5f, 100f), typeof(Trailer), typeof(TrailerHooker), typeof(Axles), typeof(Rigidbody), typeof(MeshRenderer));
+            GameObject trailer = Make("Trailer", environment.FindChild("Course_8"), new Vector3(-30f, 1.5f, 100f), typeof(Trailer), typeof(TrailerHooker), typeof(Axles), typeof(Rigidbody), typeof(MeshRenderer));
             trailer.tag = "Trailer";
             Box(trailer, new Vector3(2.4f, 2.5f, 8f));
             trailer.rigidbody.isKinematic = true;
@@ -177,7 +177,7 @@ namespace Host
 
             Truck truck = go.GetComponent<Truck>();
             truck.smoke = Inactive(Make("Smoke", go.transform, typeof(ParticleSystem)));
-            truck.flashingLight = Inactive(Make("FlashingLight", go.transform));
+            truck.flashingLight = Inactive(Make("FlashingLight", go.transform, typeof(MeshRenderer)));
             if (siren) truck.siren = new AudioClip("Siren");
 
             MobileControllerAdapter adapter = go.GetComponent<MobileControllerAdapter>();
@@ -193,7 +193,7 @@ namespace Host
         }
 
         /// <summary>The HUD and every screen UIController names; the settings live on the pause screen.</summary>
-        static UIController Hud(Transform ui, CourseController course)
+        static UIController Hud(Transform ui, CourseController course, GameController game)
         {
             UIController c = Add<UIController>("UIController", ui);
             Transform hud = Make("GameScreen", ui).transform;
@@ -223,6 +223,9 @@ namespace Host
 
             c.briefingScreen = Inactive(Make("BriefingScreen", ui));
             c.briefingMessageLabel = Label("Briefing", c.briefingScreen.transform);
+            GameObject start = Make("Start", c.briefingScreen.transform);
+            Message(start, game.gameObject, "StartGame");
+            Message(start, c.gameObject, "SwitchBriefingScreen");
             c.chooseScreen = Inactive(Make("ChooseScreen", ui));
             foreach (ChooseType type in new[] { ChooseType.Police, ChooseType.Ambulance, ChooseType.Firetruck, ChooseType.Bus, ChooseType.Self })
             {

@@ -24,6 +24,7 @@ namespace Host
             MenuState state = Add<MenuState>("MenuState", null);
             state.loadingLabel = Inactive(Label("LoadingLabel", state.transform, "Loading...").gameObject);
             state.playButton = Make("Play", state.transform);
+            Message(state.playButton, state.gameObject, "OnPlayPressed");
 
             GameObject main = Make("MainScreen");
             GameObject courses = Inactive(Make("CoursesScreen"));
@@ -32,13 +33,13 @@ namespace Host
             GameObject loading = Inactive(Make("LoadingScreen"));
             Label("Label", loading.transform, "Loading...");
 
-            BuildMain(main, courses, showroom, settings, uiCamera);
+            BuildMain(main, courses, showroom, settings, uiCamera, state.gameObject);
             BuildCourses(courses, loading, prefabs);
             BuildShowroom(showroom, main, courses);
             BuildSettings(settings, main);
         }
 
-        static void BuildMain(GameObject main, GameObject courses, GameObject showroom, GameObject settings, Camera uiCamera)
+        static void BuildMain(GameObject main, GameObject courses, GameObject showroom, GameObject settings, Camera uiCamera, GameObject state)
         {
             Switcher("Garage", main.transform, main, showroom);
             Add<SelectLevel>("Courses", main.transform).levelSelectionScreen = courses;
@@ -48,9 +49,8 @@ namespace Host
             quickPlay.course = Resources.Load<TextAsset>("Tasks/Course_1");
             quickPlay.level = Config.GameLevelIndex;
 
-            // Buttons wired to MenuState (OnGoProPressed, OnHighscorePressed) and the store.
-            Add<HideInPro>("GoPro", main.transform);
-            Add<HideInFree>("Leaderboard", main.transform);
+            Message(Make("GoPro", main.transform, typeof(HideInPro)), state, "OnGoProPressed");
+            Message(Make("Leaderboard", main.transform, typeof(HideInFree)), state, "OnHighscorePressed");
             Add<PlatformSpecific>("Restore", main.transform).platform = RuntimePlatform.IPhonePlayer;
             main.AddComponent<ProStateMonitor>().screens = new[]
             {
@@ -162,7 +162,6 @@ namespace Host
         static void BuildSettings(GameObject screen, GameObject main)
         {
             SettingsController settings = Settings(screen.transform);
-            screen.AddComponent<ToggleGroup>().group = new[] { settings.accelToggle, settings.buttonsToggle };
             settings.sensivitySlider.gameObject.AddComponent<SensorListener>();
             Switcher("Back", screen.transform, screen, main);
         }

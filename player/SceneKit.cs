@@ -39,6 +39,7 @@ namespace Host
             settings.music = settings.sounds = settings.virtualInput = true;
             settings.sensivitySlider = Add<UISlider>("Sensitivity", panel);
             settings.sensivitySlider.value = 0.5f;
+            panel.gameObject.AddComponent<ToggleGroup>().group = new[] { settings.accelToggle, settings.buttonsToggle };
             return settings;
         }
 
@@ -49,6 +50,14 @@ namespace Host
             toggle.stateOn = Label("On", toggle.transform, "on").gameObject;
             toggle.stateOff = Label("Off", toggle.transform, "off").gameObject;
             return toggle;
+        }
+
+        /// <summary>A click on go sends functionName to target, as a button wired in the editor.</summary>
+        public static void Message(GameObject go, GameObject target, string functionName)
+        {
+            UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+            message.target = target;
+            message.functionName = functionName;
         }
 
         public static GameObject Inactive(GameObject go)

@@ -21,7 +21,7 @@ public class HUDFPS : MonoBehaviour
 	{ 
 		timeleft -= Time.deltaTime; 
 		// Adds the per-frame rate scaled by timeScale; with timeScale 0 every sample is zero.
-		accum += Time.timeScale/Time.deltaTime; 
+		accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0; 
 		++frames; 
  
 		if( timeleft <= 0.0 )

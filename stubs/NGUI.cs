@@ -1,6 +1,7 @@
 // Stand-in for the NGUI user-interface package (UIWidget, UILabel, UISprite, UIProgressBar,
-// UISlider, UIButton, UIImageButton, UIAnchor, UIGrid, UIRoot). The widgets hold the values the
-// scripts set and read; nothing is drawn. UI positions are in screen pixels from the screen's centre.
+// UISlider, UIButton, UIImageButton, UIButtonMessage, UIAnchor, UIGrid, UIRoot). The widgets hold
+// the values the scripts set and read; nothing is drawn. UI positions are in screen pixels from
+// the screen's centre.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -31,6 +32,18 @@ public class UIButton : MonoBehaviour
 public class UIImageButton : MonoBehaviour
 {
     public bool isEnabled = true;
+}
+
+/// <summary>A button wired in the editor: a click sends functionName to target.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        target.SendMessage(functionName);
+    }
 }
 
 /// <summary>Each frame places its object at relativeOffset (a fraction of the screen) from its

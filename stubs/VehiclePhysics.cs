@@ -21,7 +21,8 @@ public class Axles : MonoBehaviour
 
 /// <summary>
 /// Reads GetInput every physics step and, while its Drivetrain is enabled, drives the car:
-/// throttle speeds it up, brake slows it and then reverses, steering turns it, the transform moves.
+/// throttle speeds it up, brake slows it and then reverses, steering turns it, the transform moves;
+/// too hard a turn rolls it over.
 /// </summary>
 public abstract class CarController : MonoBehaviour
 {
@@ -39,6 +40,7 @@ public abstract class CarController : MonoBehaviour
     public float maxSpeed = 30f;
     public float maxReverseSpeed = 6f;
     public float turnRate = 60f;
+    public float rollAcceleration = 20f;
 
     protected abstract void GetInput(out float throttleInput, out float brakeInput, out float steerInput, out float handbrakeInput, out float clutchInput, out bool startEngineInput, out int targetGear);
 
@@ -49,6 +51,13 @@ public abstract class CarController : MonoBehaviour
         if (drivetrain == null || !drivetrain.enabled) return;
 
         float dt = Time.deltaTime;
+        // On its side the wheels are off the ground: the car goes nowhere until it is set upright.
+        if (transform.up.y < 0.5f)
+        {
+            drivetrain.velo = 0f;
+            if (rigidbody != null) rigidbody.driveVelocity = Vector3.zero;
+            return;
+        }
         float v = drivetrain.velo;
         v += throttleInput * acceleration * dt;
         if (brakeInput > 0f) v = v > 0f ? System.Math.Max(0f, v - brakeInput * brakeDeceleration * dt) : v - brakeInput * acceleration * dt;
@@ -57,8 +66,12 @@ public abstract class CarController : MonoBehaviour
         drivetrain.velo = Mathf.Clamp(v, -maxReverseSpeed, maxSpeed);
         drivetrain.gear = targetGear;
 
-        transform.Rotate(Vector3.up, steerInput * turnRate * dt * Mathf.Clamp(drivetrain.velo / 5f, -1f, 1f), Space.World);
+        float yawRate = steerInput * turnRate * Mathf.Clamp(drivetrain.velo / 5f, -1f, 1f);
+        transform.Rotate(Vector3.up, yawRate * dt, Space.World);
         transform.position += transform.forward * drivetrain.velo * dt;
+        // A turn whose sideways acceleration passes rollAcceleration rolls the car onto its outer side.
+        if (Mathf.Abs(drivetrain.velo * yawRate * Mathf.Deg2Rad) > rollAcceleration)
+            transform.Rotate(transform.forward, yawRate > 0f ? -90f : 90f, Space.World);
         if (rigidbody != null) rigidbody.driveVelocity = transform.forward * drivetrain.velo;
     }
 }

@@ -32,13 +32,20 @@ public abstract class Harness : IDisposable
         Engine.Frame();
     }
 
-    /// <summary>Boots, picks the course as the menu does, starts it and waits for the driver's walk.</summary>
-    protected void Play(int course)
+    /// <summary>Boots and loads the game scene with the course, as the menu does.</summary>
+    protected void Load(int course)
     {
         Boot();
         PlayerPrefs.SetString(Prefs.LEVEL, "Course_" + course);
         Engine.LoadLevel(2);
-        Run("wait 0.1", "send GameController StartGame", "wait 3.5");
+        Run("wait 0.1");
+    }
+
+    /// <summary>Loads the course, starts it from the briefing and waits for the driver's walk.</summary>
+    protected void Play(int course)
+    {
+        Load(course);
+        Run("click BriefingScreen/Start", "wait 3.5");
     }
 
     protected void Run(params string[] lines)

@@ -97,8 +97,7 @@ public class MenuTests : Harness
         Assert.Equal(1, PlayerPrefs.GetInt(GameParameters.VIRTUALINPUT));
         Assert.Equal(0.5f, PlayerPrefs.GetFloat(GameParameters.SENSIVITY));
         Run("click Settings", "click Accelerometer", "click Sound");
-        Get<UISlider>("Sensitivity").value = 0.8f;
-        Run("wait 0.1");
+        Run("slide Sensitivity 0.8", "wait 0.1");
         Assert.False(Get<ToggleButton>("Buttons").toggled);
         Assert.True(AudioListener.pause);
 
@@ -169,10 +168,10 @@ public class MenuTests : Harness
     {
         Boot();
         Assert.Contains("GameRoot > set new state: MenuState", Log);
-        Run("send MenuState OnPlayPressed");
+        Run("click MenuState/Play");
         Assert.NotNull(Find("MenuState/LoadingLabel"));
         Assert.Null(Find("MenuState/Play"));
-        Run("send MenuState OnGoProPressed", "send MenuState OnHighscorePressed");
+        Run("click MainScreen/GoPro", "send MenuState OnHighscorePressed");
         Assert.Contains("Application.OpenURL " + Config.ProVersionUrl, Log);
         Assert.Contains("Warning: Leaderboard > show leaderboard not implemented", Log);
         Run("send MenuState OnLoadingLabelShown");

@@ -12,9 +12,11 @@ public class MissionTests : Harness
     [Fact]
     public void RightVehicleCompletesTheMissionAndOpensTheNextCourse()
     {
-        Play(1);
-        Assert.Contains("loadAd(LEADBOLT_SECTION_ID_1)", Log);
+        Load(1);
         Assert.Equal("Drive to the accident site.", Text("BriefingScreen/Briefing"));
+        Run("click BriefingScreen/Start", "wait 3.5");
+        Assert.Null(Find("BriefingScreen"));
+        Assert.Contains("loadAd(LEADBOLT_SECTION_ID_1)", Log);
         Assert.Equal("Drive to the accident site.", Text("GameScreen/Task"));
         Assert.StartsWith("04:", Text("GameScreen/Time"));
         Assert.InRange(int.Parse(Text("GameScreen/Distance").Split(' ')[0]), 470, 500);
@@ -73,7 +75,7 @@ public class MissionTests : Harness
         Engine.Reset();
         Play(2);
         Truck.instance.hitPoints = 1f;
-        Run("press Gas", "wait 5", "axis Horizontal -1", "wait 1");
+        Run("press Gas", "wait 2", "axis Horizontal -1", "wait 1");
         Assert.True(Truck.instance.Wrecked);
         Run("wait 0.2");
         Assert.Equal("You took too much damage! - Please try again", Text("MissionFailedScreen/Message"));
@@ -91,11 +93,13 @@ public class MissionTests : Harness
         Run("press Brake", "wait 1", "release Brake");
         Assert.InRange(int.Parse(Text("GameScreen/Speed")), 0, 5);
 
-        Run("axis Throttle 1", "press Arrows/Left", "wait 1", "release Arrows/Left");
+        // Letting go of one button keeps the others held.
+        Run("press Gas", "press Arrows/Left", "wait 1", "release Arrows/Left", "wait 0.5", "release Gas");
         float heading = Truck.instance.transform.rotation.eulerAngles.y;
         Assert.InRange(heading, 180f, 359f);
+        Assert.InRange(int.Parse(Text("GameScreen/Speed")), 25, 50);
 
-        Run("click Pause", "click PauseScreen/Settings/Buttons", "click PauseScreen/Resume", "tilt 1", "wait 1");
+        Run("axis Throttle 1", "click Pause", "click PauseScreen/Settings/Accelerometer", "click PauseScreen/Resume", "tilt 1", "wait 1");
         Assert.False(SettingsController.instance.virtualInput);
         Assert.True(Truck.instance.transform.rotation.eulerAngles.y > heading + 5f);
     }
@@ -124,14 +128,16 @@ public class MissionTests : Harness
         Run("wait 0.1");
         Assert.Equal(popups + 1, Engine.Objects.Count(o => o.name == "LowPenalty(Clone)"));
 
-        truck.hitPoints = 20f;
-        Run("wait 0.1");
-        Assert.NotNull(Find("Smoke"));
-
-        truck.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
+        // Full steer at speed rolls the truck onto its side; after 7 s it is set upright.
+        Run("press Gas", "wait 4", "press Arrows/Left", "wait 0.1", "release Arrows/Left", "release Gas");
+        Assert.Equal(90f, truck.transform.rotation.eulerAngles.z, 1);
         Run("wait 7.5");
         Assert.Equal(0f, truck.transform.rotation.eulerAngles.z, 1);
         Assert.NotNull(Find("Popups/HighPenalty(Clone)"));
+
+        truck.hitPoints = 20f;
+        Run("wait 0.1");
+        Assert.NotNull(Find("Smoke"));
     }
 
     [Fact]
@@ -146,6 +152,8 @@ public class MissionTests : Harness
         Run("click PauseScreen/Resume");
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Find("PauseScreen"));
+        Run("wait 0.5");
+        Assert.DoesNotContain("NaN", Text("DebugHUD/Output"));
 
         Run("click Pause", "click PauseScreen/Restart", "wait 0.1");
         Assert.True(Truck.instance == null);
@@ -171,16 +179,13 @@ public class MissionTests : Harness
     [Fact]
     public void CameraShowsTheSiteThenTheDriverThenTheVehicle()
     {
-        Boot();
-        PlayerPrefs.SetString(Prefs.LEVEL, "Course_1");
-        Engine.LoadLevel(2);
-        Run("wait 0.1");
+        Load(1);
         CarCameras cameras = Camera.main.GetComponent<CarCameras>();
         Assert.Equal("Decor", cameras.target.name);
         Assert.Equal(CarCameras.Cameras.TopView, cameras.mode);
         Assert.True(Camera.main.transform.position.y > 30f);
 
-        Run("send GameController StartGame", "wait 1");
+        Run("click BriefingScreen/Start", "wait 1");
         Assert.Equal("Female(Clone)", cameras.target.name);
         Run("wait 2.5");
         Assert.Equal(Truck.instance.transform, cameras.target);
@@ -193,9 +198,9 @@ public class MissionTests : Harness
     public void HornTogglesTheSirenAndTheFlashingLight()
     {
         Play(1);
-        Run("send CourseController HornClick");
-        Assert.NotNull(Find("Police(Clone)/FlashingLight"));
-        Assert.True(Truck.instance.GetComponentInChildren<AudioSource>().isPlaying);
+        Run("send CourseController HornClick", "look");
+        Assert.Contains("> Police(Clone)/FlashingLight: position", Log);
+        Assert.Contains(", playing Siren", Log);
         Run("send CourseController HornClick");
         Assert.Null(Find("Police(Clone)/FlashingLight"));
         Assert.False(Truck.instance.GetComponentInChildren<AudioSource>().isPlaying);

@@ -105,7 +105,7 @@ public class WorldTests : Harness
     [Fact]
     public void ParkingAidPointsAtTheTrailerHookUntilHookedUp()
     {
-        Play(1);
+        Play(8);
         Truck truck = Truck.instance;
         truck.transform.position = new Vector3(-30f, 1.5f, 113f);
         Run("wait 0.1");
