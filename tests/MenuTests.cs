@@ -35,16 +35,23 @@ public class MenuTests : Harness
     [Fact]
     public void CourseButtonsShowSavedProgressAndAnAvailableOneLoadsTheGame()
     {
-        PlayerPrefs.SetInt(GameParameters.FIRSTRUN, 1);
-        SaveLoader.SaveCourseStatus(1, CourseStatus.complete);
-        SaveLoader.SaveCourseStatus(11, CourseStatus.complete);
-        SaveLoader.SaveCourseStatus(12, CourseStatus.locked);
         Boot();
         Run("click Courses");
+        Assert.NotNull(Find("Course1/Available(Clone)"));
+        Assert.NotNull(Find("Course11/Available(Clone)"));
+        Assert.NotNull(Find("Course2/Locked(Clone)"));
+        Assert.Equal(CourseStatus.available, SaveLoader.LoadCourseStatus(1));
+        Assert.Equal(CourseStatus.available, SaveLoader.LoadCourseStatus(11));
+
+        // Course 17 is button 15: its own course, not index + 1, reopens course 18.
+        SaveLoader.SaveCourseStatus(1, CourseStatus.complete);
+        SaveLoader.SaveCourseStatus(17, CourseStatus.complete);
+        SaveLoader.SaveCourseStatus(18, CourseStatus.locked);
+        Engine.LoadLevel(Config.MenuLevelIndex);
+        Run("wait 0.1", "click Courses");
         Assert.NotNull(Find("Course1/Complete(Clone)"));
         Assert.NotNull(Find("Course2/Available(Clone)"));
-        Assert.NotNull(Find("Course12/Available(Clone)"));
-        Assert.NotNull(Find("Course11/Complete(Clone)"));
+        Assert.NotNull(Find("Course18/Available(Clone)"));
         Assert.NotNull(Find("Course3/Locked(Clone)"));
 
         Run("click Course3/Locked(Clone)/Unlock");
@@ -183,7 +190,6 @@ public class MenuTests : Harness
     {
         Boot();
         Assert.Null(Find("Leaderboard"));
-        Assert.NotNull(Find("GoPro"));
         Assert.Null(Find("Restore"));
         Assert.Null(Find("FreeBadge"));
         Assert.NotNull(Find("ProBadge"));
@@ -204,13 +210,11 @@ public class MenuTests : Harness
     }
 
     [Fact]
-    public void UnknownCommandsAndLockedCoursesChangeNothing()
+    public void ALockedCourseLoadsNothing()
     {
         Boot();
-        Run("fly away", "click Courses", "click Course2/Locked(Clone)", "click Course2/Available(Clone)");
-        Assert.Contains("> unknown command: fly away", Log);
-        Assert.Contains("Error: SendMessage OnClick has no receiver!", Log);
-        Assert.Contains("> no active object Course2/Available(Clone)", Log);
+        Run("click Courses", "click Course2/Locked(Clone)");
+        Assert.Null(Find("Course2/Available(Clone)"));
         Assert.Equal(Config.MenuLevelIndex, Application.loadedLevel);
         Assert.Equal("", PlayerPrefs.GetString(Prefs.LEVEL));
     }

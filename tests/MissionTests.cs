@@ -26,6 +26,7 @@ public class MissionTests : Harness
         Assert.Equal("Who should help?", Text("GameScreen/Task"));
         Run("click ChooseScreen/Ambulance", "wait 3.5");
         Assert.Equal("Ambulance(Clone)", Truck.instance.name);
+        int before = Log.Length;
         Arrive();
         Run("wait 0.5");
 
@@ -33,7 +34,7 @@ public class MissionTests : Harness
         Assert.Equal("800 $", Text("MissionCompleteScreen/Total"));
         Assert.Equal("100 $", Text("MissionCompleteScreen/TimeBonusPoints"));
         Assert.Equal("300 $", Text("MissionCompleteScreen/SecondRidePoints"));
-        Assert.Contains("loadAd(LEADBOLT_SECTION_ID_2)", Log);
+        Assert.Contains("loadAd(LEADBOLT_SECTION_ID_2)", Log.Substring(before));
         Assert.Equal(CourseStatus.complete, SaveLoader.LoadCourseStatus(1));
         Assert.Equal(CourseStatus.available, SaveLoader.LoadCourseStatus(2));
         Assert.Equal(800, PlayerPrefs.GetInt(Prefs.COURSE + "_1_points"));

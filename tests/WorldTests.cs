@@ -86,17 +86,20 @@ public class WorldTests : Harness
     }
 
     [Fact]
-    public void GameStateSpawnsItsPlayerEntersAndReturnsToTheMenu()
+    public void GameStateSpawnsItsPlayerEntersRestartsAndReturnsToTheMenu()
     {
-        Boot();
-        PlayerPrefs.SetString(Prefs.LEVEL, "Course_1");
-        Engine.LoadLevel(2);
-        Run("wait 0.1");
+        Load(1);
         Assert.Contains("GameRoot > set new state: GameState", Log);
         Assert.Equal("Template player(Clone)", GameRoot.Player.name);
         Assert.Equal(Find("Spawn point").transform.position, GameRoot.Player.position);
         Assert.True(GameRoot.Game.gameStarted);
         Assert.Contains("loadAd(YOUR_LEADBOLT_ALERT_ID)", Log);
+
+        GameObject player = GameRoot.Player.gameObject;
+        Run("send GameState OnRestartLevel", "wait 0.1");
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.True(player == null);
+        Assert.Equal("Template player(Clone)", GameRoot.Player.name);
 
         Run("send GameState OnReturnToMenu");
         Assert.Equal(1, Application.loadedLevel);
