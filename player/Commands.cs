@@ -21,8 +21,9 @@ namespace Host
             string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) return true;
             string arg = words.Length > 1 ? words[1] : null;
-            // A path may hold spaces: it runs to the end of the line, or up to send's method.
-            string path = words.Length < 2 ? null : string.Join(" ", words, 1, words.Length - (words[0] == "send" ? 2 : 1));
+            // A path may hold spaces: it runs to the end of the line, or up to send's method or slide's value.
+            int last = words[0] == "send" || words[0] == "slide" ? 2 : 1;
+            string path = words.Length <= last ? null : string.Join(" ", words, 1, words.Length - last);
             float number;
             switch (words[0])
             {
@@ -38,7 +39,6 @@ namespace Host
                 case "release":
                 case "send":
                 case "slide":
-                    if (words[0] == "slide") path = words.Length < 3 ? null : string.Join(" ", words, 1, words.Length - 2);
                     GameObject target = string.IsNullOrEmpty(path) ? null : Engine.Find(path);
                     if (target == null)
                     {
@@ -67,8 +67,9 @@ namespace Host
                     else
                     {
                         bool down = words[0] == "press";
-                        if (down) _held.Add(PathOf(target.transform));
-                        else _held.Remove(PathOf(target.transform));
+                        string held = PathOf(target.transform);
+                        if (down) _held.Add(held);
+                        else _held.Remove(held);
                         UnityEngine.Input.SetMouseButton(0, _held.Count > 0);
                         target.SendMessage("OnPress", down);
                     }

@@ -74,7 +74,7 @@ namespace Host
 
         public static UILabel Label(string name, Transform parent, string text = "")
         {
-            UILabel label = Make(name, parent).AddComponent<UILabel>();
+            UILabel label = Add<UILabel>(name, parent);
             label.text = text;
             return label;
         }

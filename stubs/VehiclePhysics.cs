@@ -51,18 +51,13 @@ public abstract class CarController : MonoBehaviour
         if (drivetrain == null || !drivetrain.enabled) return;
 
         float dt = Time.deltaTime;
-        // On its side the wheels are off the ground: the car goes nowhere until it is set upright.
-        if (transform.up.y < 0.5f)
-        {
-            drivetrain.velo = 0f;
-            if (rigidbody != null) rigidbody.driveVelocity = Vector3.zero;
-            return;
-        }
         float v = drivetrain.velo;
         v += throttleInput * acceleration * dt;
         if (brakeInput > 0f) v = v > 0f ? System.Math.Max(0f, v - brakeInput * brakeDeceleration * dt) : v - brakeInput * acceleration * dt;
         if (handbrakeInput > 0f) v *= Mathf.Clamp01(1f - 3f * dt);
         if (throttleInput <= 0f && brakeInput <= 0f) v *= Mathf.Clamp01(1f - 0.3f * dt);
+        // On its side the wheels are off the ground: the car goes nowhere until it is set upright.
+        if (transform.up.y < 0.5f) v = 0f;
         drivetrain.velo = Mathf.Clamp(v, -maxReverseSpeed, maxSpeed);
         drivetrain.gear = targetGear;
 
