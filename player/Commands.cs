@@ -140,14 +140,15 @@ namespace Host
             }
         }
 
-        /// <summary>What a camera, a renderer, a particle system or a playing sound puts in the world.</summary>
+        /// <summary>What a camera, a renderer, a particle system or a playing sound puts in the world, and what a UIAnchor or UIGrid places.</summary>
         static void Look()
         {
             foreach (GameObject go in Engine.Objects.Where(go => go.activeInHierarchy))
             {
                 AudioSource audio = go.GetComponent<AudioSource>();
                 bool playing = audio != null && audio.isPlaying;
-                if (!playing && go.GetComponent<Camera>() == null && go.GetComponent<Renderer>() == null && go.GetComponent<ParticleSystem>() == null) continue;
+                if (!playing && go.GetComponent<Camera>() == null && go.GetComponent<Renderer>() == null && go.GetComponent<ParticleSystem>() == null
+                    && go.GetComponent<UIAnchor>() == null && (go.transform.parent == null || go.transform.parent.GetComponent<UIGrid>() == null)) continue;
                 Console.WriteLine("> " + PathOf(go.transform) + ": position " + go.transform.position + ", heading " + Mathf.RoundToInt(go.transform.rotation.eulerAngles.y) % 360
                     + (playing ? ", playing " + audio.clip.name : ""));
             }

@@ -45,7 +45,7 @@ namespace Host
             average.soundEffects = new SoundEffect[0];
             Weather rain = Add<Weather>("Rain", prefabs);
             rain.type = WeatherType.Rain;
-            rain.visualEffects = new[] { new VisualEffect { effect = Make("Rain drops", prefabs, typeof(PrecipitationBehavior)) } };
+            rain.visualEffects = new[] { new VisualEffect { effect = Make("Rain drops", prefabs, typeof(ParticleSystem), typeof(PrecipitationBehavior)) } };
             rain.soundEffects = new[] { new SoundEffect { effect = new AudioClip("Rain"), volume = 1f } };
             game.weatherManager.weathers = new[] { average, rain };
 

@@ -118,7 +118,7 @@ namespace Host
             Vehicle(selector, "Ambulance", 140f, 30f, false);
             Vehicle(selector, "Firetruck", 110f, 70f, false);
             Vehicle(selector, "Bus", 100f, 60f, true);
-            GameObjectRotator turntable = Add<GameObjectRotator>("Turntable", null);
+            GameObjectRotator turntable = Make("Turntable", null, typeof(MeshRenderer), typeof(GameObjectRotator)).GetComponent<GameObjectRotator>();
             turntable.axis = Vector3.up;
             turntable.speed = 10f;
 
