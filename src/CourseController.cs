@@ -342,6 +342,7 @@ public class CourseController : MonoBehaviour
     public void InitCourse(TextAsset course)
     {
 		_status = MissionStatus.none;
+        _choice = ChooseType.Unknown;
         _missionTimer = new Timer();
         
         // Only these names can become the current objective; a task whose objective is not listed
@@ -410,11 +411,11 @@ public class CourseController : MonoBehaviour
 
             else if (curObject.childCount > 0)
             {                
-                curObject = FindRecurcievelyAndActivate(objectName, curObject);
-                if (curObject == null) continue;
+                Transform found = FindRecurcievelyAndActivate(objectName, curObject);
+                if (found == null) continue;
 
                 ActivateObject(curObject);
-                return curObject;  
+                return found;  
                           
             }
             
@@ -617,9 +618,8 @@ public class CourseController : MonoBehaviour
             if (i == _tasks.Length - 1)
             {
                 _currentObjective = "Unknown";
-                // Assumes an objective marker was found for an earlier task; with no marker this
-                // line throws.
-                _objectiveMarker.gameObject.SetActive(false);
+                if (_objectiveMarker != null)
+                    _objectiveMarker.gameObject.SetActive(false);
                 SetHUDMessage("All tasks completed");
                 CountScoreObjects();
                 break;

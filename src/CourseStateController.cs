@@ -43,7 +43,7 @@ public class CourseStateController : MonoBehaviour {
 					SaveLoader.SaveCourseStatus(course + 1, CourseStatus.available);
 				}
 			}
-			// toUnlock never changes, so every button's status is set to locked here.
+			toUnlock = sv;
 			courseButtons[i].status = toUnlock;
 		}
 	}

@@ -59,7 +59,7 @@ public class CourseStatusButton : MonoBehaviour {
 		}
 		// Every state change resets the chosen car to "Police".
 		PlayerPrefs.SetString (Prefs.CAR, "Police");	
-		_currentState.transform.rotation = new Quaternion(0,0,0,0);
+		_currentState.transform.rotation = Quaternion.identity;
 	}
 	
 	// Use this for initialization

@@ -29,14 +29,15 @@ public class DebugHUD : MonoBehaviour
 		if (showFps)
 			gameObject.AddComponent(typeof(HUDFPS));
 		
-		// Log calls made before this point are dropped, because _instance is still null.
-		_instance = this;
-		_debugCategories = new Hashtable();
 		if (_output == null)
 		{
 			Debug.LogError("DebugHUD > GuiText component not found");
 			gameObject.SetActive(false);
+			return;
 		}
+		// Log calls made before this point are dropped, because _instance is still null.
+		_instance = this;
+		_debugCategories = new Hashtable();
 		_output.text = string.Empty;
 	}
 

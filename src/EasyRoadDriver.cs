@@ -42,19 +42,18 @@ public class EasyRoadDriver : MonoBehaviour
         if (driveFromEnd)
         {
             int k = 0;
-            // Fills slots 1 to Length-1 with the road reversed, so slot 0 stays at the origin.
-            for (int i = _left.Length - 1; i > 0; i--)
+            // Fills every slot with the road reversed.
+            for (int i = _left.Length - 1; i >= 0; i--)
             {
+                _wayPoints[k] = Vector3.Lerp(_left[i], _right[i], offset);
                 k ++;
-                _wayPoints[k] = Vector3.Lerp(_left[i - 1], _right[i - 1], offset);
             }
         }
         else
         {
-            // The forward path is shifted by one, so the last slot stays at the origin.
-            for (int i = 0; i < _left.Length - 1; i++)
+            for (int i = 0; i < _left.Length; i++)
             {
-                _wayPoints[i] = Vector3.Lerp(_left[i + 1], _right[i + 1], offset);
+                _wayPoints[i] = Vector3.Lerp(_left[i], _right[i], offset);
             }
         }
     }

@@ -15,7 +15,9 @@ public class HookStateTransiever : MonoBehaviour {
 	/// less (velo is m/s, times 3.6).
 	/// </summary>
 	void OnTriggerStay(Collider collider){
-		if(_connected){
+		// A hook stays connected while its receiver exists; once that is destroyed, it can catch
+		// the next one.
+		if(_connected&&_reciever!=null){
 			return;
 		}
 		if(collider.gameObject.GetComponent<Truck>()&&Truck.instance!=null){
@@ -29,6 +31,7 @@ public class HookStateTransiever : MonoBehaviour {
 				// Cargo is caught only while the truck's body is under physics, not kinematic.
 				if(!_reciever.rigidbody.isKinematic){
 					Truck.instance.CatchCargo();
+					_connected = true;
 				}
 			}
 		}

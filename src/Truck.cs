@@ -100,11 +100,11 @@ public class Truck : MonoBehaviour
 			}
 			else
 			{
-				// While the truck is hooked up and the hook reports it is disconnected, the rest
-				// of Update is skipped. No smoke, wreck or tip-over checks run, and the hit timer
-				// does not tick.
+				// When the hook reports it is disconnected, the cargo is detached and the rest of
+				// Update is skipped for this frame only.
 				if (_hookJack.Connected == false)
 				{
+					DetachCargo();
 					return;
 				}
 			}
@@ -135,13 +135,13 @@ public class Truck : MonoBehaviour
 				_couldBeFellDown = true;
 				// Started by name so that StopCoroutine("FellDown") can cancel it. The two strings
 				// must match.
-				StartCoroutine("FellDown", 7.0f);
+				StartCoroutine("FellDown");
 				Debug.Log ("Could be Fell");
 			}
 		}
 		else
 		{
-			if (euler.z < 70 && euler.z > 0 || euler.z < 360 && euler.z > 290)
+			if (euler.z < 70 && euler.z >= 0 || euler.z < 360 && euler.z > 290)
 			{
 				_couldBeFellDown = false;
 				StopCoroutine("FellDown");
@@ -182,6 +182,7 @@ public class Truck : MonoBehaviour
 	{
 		yield return new WaitForSeconds(7.0f);
 		transform.rotation = Quaternion.Euler(Vector3.zero);
+		_fellDown = true;
 		
 		ScoringData scoringData = new ScoringData(Config.highPenalty, ScoringObjectType.FellDown, false);
 		OnFellDown(scoringData);
@@ -214,8 +215,8 @@ public class Truck : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every collision costs hit points. Only ScoringObject hits raise DamageEvent, and always with
-	/// low-penalty Border data.
+	/// Every collision costs hit points unless the truck is immortal. Only ScoringObject hits raise
+	/// DamageEvent, and always with low-penalty Border data.
 	/// </summary>
 	private void OnCollisionEnter(Collision collision)
 	{
@@ -283,9 +284,10 @@ public class Truck : MonoBehaviour
 	
 	private void TakeDamage(float velocity)
 	{
+		if (immortal) return;
 		// Example: a relative speed of 20 with resistance 4 removes 5 points.
 		hitPoints -= velocity / damageResistance;
-		hitPoints = Mathf.Clamp(hitPoints, 0.0f, 100.0f);
+		hitPoints = Mathf.Clamp(hitPoints, 0.0f, maxHitPoints);
 	}
 	
 	//properties
@@ -347,7 +349,8 @@ public class Truck : MonoBehaviour
         _hookedUp = false;
         _fellDown = false;
         _wrecked = false;
+        _drivetrain.enabled = true;
 
-        hitPoints = 100.0f;
+        hitPoints = maxHitPoints;
     }
 }

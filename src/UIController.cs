@@ -190,10 +190,10 @@ public class UIController : MonoBehaviour {
         }
         _spawnedPoints.Add(newPoints);
 
-        // The last element is the popup just added, so the offset is taken from its own position
-        // and sprite height, not from the previous popup.
-        Vector3 lastPos = _spawnedPoints[_spawnedPoints.Count - 1].transform.position;
-        Vector3 step = new Vector3(lastPos.x, lastPos.y - _spawnedPoints[_spawnedPoints.Count - 1].GetComponent<UISprite>().height, lastPos.z);
+        // The offset is taken from the previous popup's position and sprite height; the first popup
+        // of a list takes it from its own.
+        Vector3 lastPos = _spawnedPoints[Mathf.Max(_spawnedPoints.Count - 2, 0)].transform.position;
+        Vector3 step = new Vector3(lastPos.x, lastPos.y - _spawnedPoints[Mathf.Max(_spawnedPoints.Count - 2, 0)].GetComponent<UISprite>().height, lastPos.z);
 
         // Parented under the low penalty template so every popup shares that template's parent
         // panel.

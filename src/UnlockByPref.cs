@@ -9,9 +9,10 @@ public class UnlockByPref : MonoBehaviour {
 	public bool locked { get; private set; }
 	
 	void OnEnable () {
-		// Subscribed only while enabled; Start covers the first state and later changes arrive
+		// Subscribed only while enabled; each enable refreshes the state, and later changes arrive
 		// through the event.
 		PlayerPrefsExt.onPrefChanged += HandleonPrefChanged;
+		UpdateState();
 	}
 	
 	void OnDisable () {

@@ -18,12 +18,12 @@ public class UnlockByStore : MonoBehaviour
 
     void OnEnable()
     {
-        // State is checked before subscribing, so purchases made while disabled are picked up on
-        // the next enable.
+        // Subscribed before the state is processed, so hiding the object here unsubscribes it;
+        // purchases made while disabled are picked up on the next enable.
+        GameRoot.Store.onPurchaseSuccessful += HandleonPurchaseSuccessful;
+
         CheckState();
         ProcessState();
-
-        GameRoot.Store.onPurchaseSuccessful += HandleonPurchaseSuccessful;
     }
 
     void HandleonPurchaseSuccessful(string productId)

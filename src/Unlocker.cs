@@ -36,7 +36,7 @@ public class Unlocker : MonoBehaviour
         _parent.transform.parent = transform.parent.transform.parent;
         _parent.transform.localPosition = Vector3.zero;
         _parent.transform.localScale = transform.parent.localScale;
-        _parent.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        _parent.transform.rotation = Quaternion.identity;
 
         Debug.Log("Unlocker > Parent of parent is - " + transform.parent.transform.parent.name);
          

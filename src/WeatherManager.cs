@@ -19,7 +19,9 @@ public class WeatherManager : MonoBehaviour
 
     public void SetWeather(WeatherType type)
     {
-        // All matching entries are spawned, and the last one becomes current.
+        // The previous weather is removed; all matching entries are spawned, and the last one
+        // becomes current.
+        Destroy(_weatherObject);
         foreach (var weather in weathers)
         {
             if (weather.type == type)

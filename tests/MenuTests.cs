@@ -152,8 +152,11 @@ public class MenuTests : Harness
 
         Run("click Reward");
         Assert.Contains("> Reward is disabled", Log);
+        // A change made while the showroom is closed shows when it opens again.
+        Run("click ShowroomScreen/Back");
         PlayerPrefs.SetInt(Prefs.TOTAL_SCORE, 1000);
         PlayerPrefsExt.LoadPrefs();
+        Run("click Garage");
         Assert.True(Get<UIButton>("Reward").isEnabled);
         Assert.NotNull(Find("Reward/Unlocked"));
     }

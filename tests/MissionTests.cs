@@ -66,6 +66,43 @@ public class MissionTests : Harness
     }
 
     [Fact]
+    public void ASecondMissionInTheSameSceneAsksForItsOwnChoiceAndWeather()
+    {
+        Play(3);
+        Arrive();
+        Run("click ChooseScreen/Ambulance", "wait 3.5");
+        Arrive();
+        // The results froze the game three seconds after the end; a new mission runs it again.
+        Run("wait 3.5");
+        Time.timeScale = 1f;
+        Run("send GameController InitLevel", "click BriefingScreen/Start", "wait 3.5");
+        Arrive();
+        Assert.NotNull(Find("ChooseScreen"));
+        Assert.Equal(1, Find("WeatherManager").transform.childCount);
+    }
+
+    [Fact]
+    public void ObjectsAreFoundUnderInactiveParentsAndALastTaskNeedsNoMarker()
+    {
+        Play(1);
+        GameObject parent = new GameObject("Parent"), child = new GameObject("Child");
+        parent.transform.parent = Find("Environment").transform;
+        child.transform.parent = parent.transform;
+        parent.SetActive(false);
+        child.SetActive(false);
+        Assert.Equal(child.transform, CourseController.instance.FindRecurcievelyAndActivate("Child", CourseController.instance.transform));
+        Assert.True(parent.activeSelf && child.activeSelf);
+
+        GameObject marker = Find("Course_1/GoTo");
+        Arrive();
+        marker.name = "Site";
+        Run("click ChooseScreen/Ambulance", "wait 3.5");
+        Truck.instance.CatchCargo();
+        Run("wait 0.2");
+        Assert.NotNull(Find("MissionCompleteScreen/PassSign"));
+    }
+
+    [Fact]
     public void RunningOutOfTimeOrWreckingFails()
     {
         Play(1);

@@ -44,6 +44,19 @@ public class WorldTests : Harness
     }
 
     [Fact]
+    public void TrafficKeepsToTheHighwayForAWholeLapEitherWay()
+    {
+        Play(1);
+        EasyRoadDriver[] drivers = Enumerable.Range(0, 2).Select(i => Find("Traffic/Car" + i).GetComponent<EasyRoadDriver>()).ToArray();
+        foreach (EasyRoadDriver driver in drivers) driver.speed = 10f;
+        for (int step = 0; step < 110; step++)
+        {
+            Run("wait 0.1");
+            Assert.All(drivers, d => Assert.InRange(d.transform.position.x, 20f, 30f));
+        }
+    }
+
+    [Fact]
     public void AHitWrecksACarWhichResumesAfterLeavingViewAndObstaclesVanish()
     {
         Play(1);
@@ -122,6 +135,7 @@ public class WorldTests : Harness
         Run("wait 3");
         Assert.True(truck.HookedUp);
         Assert.Null(Find("Parktronic sign(Clone)"));
+        Assert.False(Find("Trailer").rigidbody.isKinematic);
     }
 
     [Fact]

@@ -280,6 +280,12 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName);
+            // As Unity does, a value for a method that takes none fails to start it.
+            if (value != null && m.GetParameters().Length == 0)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started: it takes no argument");
+                return null;
+            }
             object[] args = m.GetParameters().Length == 1 ? new[] { value } : new object[0];
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
         }
