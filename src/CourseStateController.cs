@@ -18,8 +18,6 @@ public class CourseStateController : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		CourseStatus toUnlock = CourseStatus.locked;
-
 
 		for (int i = 0; i < courseButtons.Length; i++) {
 			// Each button names its own course.
@@ -43,8 +41,7 @@ public class CourseStateController : MonoBehaviour {
 					SaveLoader.SaveCourseStatus(course + 1, CourseStatus.available);
 				}
 			}
-			toUnlock = sv;
-			courseButtons[i].status = toUnlock;
+			courseButtons[i].status = sv;
 		}
 	}
 

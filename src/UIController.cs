@@ -192,8 +192,9 @@ public class UIController : MonoBehaviour {
 
         // The offset is taken from the previous popup's position and sprite height; the first popup
         // of a list takes it from its own.
-        Vector3 lastPos = _spawnedPoints[Mathf.Max(_spawnedPoints.Count - 2, 0)].transform.position;
-        Vector3 step = new Vector3(lastPos.x, lastPos.y - _spawnedPoints[Mathf.Max(_spawnedPoints.Count - 2, 0)].GetComponent<UISprite>().height, lastPos.z);
+        GameObject previous = _spawnedPoints.Count > 1 ? _spawnedPoints[_spawnedPoints.Count - 2] : newPoints;
+        Vector3 lastPos = previous.transform.position;
+        Vector3 step = new Vector3(lastPos.x, lastPos.y - previous.GetComponent<UISprite>().height, lastPos.z);
 
         // Parented under the low penalty template so every popup shares that template's parent
         // panel.

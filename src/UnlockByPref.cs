@@ -24,10 +24,6 @@ public class UnlockByPref : MonoBehaviour {
 		if (key == prefKey) UpdateState();
 	}
 	
-	void Start () {
-		UpdateState();
-	}
-	
 	/// <summary>
 	/// Expects a UIButton on the same object. Missing prefs read as 0, so any minUnlockValue above
 	/// 0 starts locked.
