@@ -660,7 +660,7 @@ public class CourseController : MonoBehaviour
         SaveLoader.SaveCourseStatus(_course.id, CourseStatus.complete);
         // Ids are taken as consecutive; a next mission already available or complete is left as it
         // is.
-        if (SaveLoader.LoadCourseStatus(_course.id + 1) == CourseStatus.locked || SaveLoader.LoadCourseStatus(_course.id + 1) == default(CourseStatus))
+        if (SaveLoader.LoadCourseStatus(_course.id + 1) == CourseStatus.locked || SaveLoader.LoadCourseStatus(_course.id + 1) == CourseStatus.unknown)
         {
             SaveLoader.SaveCourseStatus(_course.id + 1, CourseStatus.available);
         }

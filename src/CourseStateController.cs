@@ -37,7 +37,7 @@ public class CourseStateController : MonoBehaviour {
 		
 			// A complete course whose successor is saved as locked or 0 reopens that successor.
 			if(sv == CourseStatus.complete){//---after lock/unlock or upgrade application level may 'fall down', and need to be unlocked one more time
-				if(CourseStatus.locked == SaveLoader.LoadCourseStatus(course + 1) || (int)SaveLoader.LoadCourseStatus(course + 1) == 0){
+				if(CourseStatus.locked == SaveLoader.LoadCourseStatus(course + 1) || SaveLoader.LoadCourseStatus(course + 1) == CourseStatus.unknown){
 					SaveLoader.SaveCourseStatus(course + 1, CourseStatus.available);
 				}
 			}

@@ -17,7 +17,7 @@ public class CourseStatusButton : MonoBehaviour {
 	/// </summary>
 	void OnEnable(){
 		if((course == 1 || course == 11) &&
-		   (SaveLoader.LoadCourseStatus(course) == CourseStatus.locked || (int)SaveLoader.LoadCourseStatus(course) == 0)){
+		   (SaveLoader.LoadCourseStatus(course) == CourseStatus.locked || SaveLoader.LoadCourseStatus(course) == CourseStatus.unknown)){
 			status = CourseStatus.available;
 		}else{
 			status = SaveLoader.LoadCourseStatus(course);
