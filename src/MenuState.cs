@@ -40,7 +40,7 @@ public class MenuState : StateBase {
 	/// </summary>
 	public void OnGoProPressed(){
 		Debug.Log("MenuState > go pro pressed");
-		Application.OpenURL("https://play.google.com/store/apps/details?id=com.rescue.simulator.pro");
+		Application.OpenURL(Config.ProVersionUrl);
 	}
 
 	/// <summary>
