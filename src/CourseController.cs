@@ -722,9 +722,7 @@ public class CourseController : MonoBehaviour
     /// </summary>
     public TextAsset GetCourseByID(int id)
     {
-        TextAsset courseFile = Resources.Load<TextAsset>("Tasks/" + Prefs.COURSE + "_" + id);
-
-        return courseFile;
+        return Resources.Load<TextAsset>("Tasks/" + Prefs.COURSE + "_" + id);
     }
 	
 }
@@ -800,9 +798,7 @@ public class Spawner : MonoBehaviour {
         {
             if (spawnName == spawn.name)
             {
-                GameObject newObject = (GameObject)Instantiate(spawn, place.position, place.rotation);
-
-                return newObject;
+                return (GameObject)Instantiate(spawn, place.position, place.rotation);
             }
         }
 

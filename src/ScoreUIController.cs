@@ -76,15 +76,13 @@ public class ScoreUIController : MonoBehaviour {
 	/// </summary>
 	public float FirstTimeBonus {
 		set {
-			string str = DoFormat(value);
-			timeBonusCounter.GetComponent<UILabel>().text = str + " s";
+			timeBonusCounter.GetComponent<UILabel>().text = DoFormat(value) + " s";
 		}
 	}
 
 	public float SecondTimeBonus {
 		set {
-			string str = DoFormat(value);
-			secondTimeBonusCounter.GetComponent<UILabel>().text = str + " s";
+			secondTimeBonusCounter.GetComponent<UILabel>().text = DoFormat(value) + " s";
 		}
 	}	
 

@@ -35,8 +35,7 @@ public sealed class Course{
         xmlReader.XmlResolver = null;
         XmlSerializer serializer = new XmlSerializer(typeof(Course));
 
-        Course course = (Course)serializer.Deserialize(xmlReader);        
-        return course;
+        return (Course)serializer.Deserialize(xmlReader);
     }
 }
 

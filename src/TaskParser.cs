@@ -13,8 +13,7 @@ public class TaskParser{
     /// </summary>
     public Course Parse(TextAsset doc){
 
-        Course task = Course.FromXmlString(doc.text.Replace("\r", String.Empty).Replace("\n", String.Empty).Replace("\t", String.Empty));
-        return task;
+        return Course.FromXmlString(doc.text.Replace("\r", String.Empty).Replace("\n", String.Empty).Replace("\t", String.Empty));
     }
 
 	/// <summary>
