@@ -33,15 +33,15 @@ public class Unlocker : MonoBehaviour
         // Assumes a grandparent holding a CourseStatusButton and a LevelLoader on the offspring
         // prefab; the level and document are copied from the former.
         _parent = (GameObject)Instantiate(offspring);
-        _parent.transform.parent = transform.parent.transform.parent;
+        _parent.transform.parent = transform.parent.parent;
         _parent.transform.localPosition = Vector3.zero;
         _parent.transform.localScale = transform.parent.localScale;
         _parent.transform.rotation = Quaternion.identity;
 
-        Debug.Log("Unlocker > Parent of parent is - " + transform.parent.transform.parent.name);
+        Debug.Log("Unlocker > Parent of parent is - " + transform.parent.parent.name);
          
-        _parent.GetComponent<LevelLoader>().level = transform.parent.transform.parent.GetComponent<CourseStatusButton>().level;
-        Debug.Log("Unlocker > Level of parent is - " + transform.parent.transform.parent.GetComponent<CourseStatusButton>().level);
-        _parent.GetComponent<LevelLoader>().courseDocument = transform.parent.transform.parent.GetComponent<CourseStatusButton>().courseDocument;
+        _parent.GetComponent<LevelLoader>().level = transform.parent.parent.GetComponent<CourseStatusButton>().level;
+        Debug.Log("Unlocker > Level of parent is - " + transform.parent.parent.GetComponent<CourseStatusButton>().level);
+        _parent.GetComponent<LevelLoader>().courseDocument = transform.parent.parent.GetComponent<CourseStatusButton>().courseDocument;
     }
 }
