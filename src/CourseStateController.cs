@@ -33,15 +33,15 @@ public class CourseStateController : MonoBehaviour {
 			}
 
 
-			CourseStatus sv = SaveLoader.LoadCourseStatus(course);
+			CourseStatus savedStatus = SaveLoader.LoadCourseStatus(course);
 		
 			// A complete course whose successor is saved as locked or 0 reopens that successor.
-			if(sv == CourseStatus.complete){//---after lock/unlock or upgrade application level may 'fall down', and need to be unlocked one more time
+			if(savedStatus == CourseStatus.complete){//---after lock/unlock or upgrade application level may 'fall down', and need to be unlocked one more time
 				if(CourseStatus.locked == SaveLoader.LoadCourseStatus(course + 1) || SaveLoader.LoadCourseStatus(course + 1) == CourseStatus.unknown){
 					SaveLoader.SaveCourseStatus(course + 1, CourseStatus.available);
 				}
 			}
-			courseButtons[i].status = sv;
+			courseButtons[i].status = savedStatus;
 		}
 	}
 

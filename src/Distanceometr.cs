@@ -108,9 +108,9 @@ public class Distanceometr : MonoBehaviour {
 					float p = (a+m+n)/2;
 					// Twice Heron's area divided by base a gives the vehicle's distance from line
 					// s-e. For example, a=6 and m=n=5 give 4.
-					float sArea = (2/a)*Mathf.Sqrt(p*(p - a)*(p - n)*(p - m));
+					float distanceToLine = (2/a)*Mathf.Sqrt(p*(p - a)*(p - n)*(p - m));
 					// Only segments within half the road width of the vehicle are tested further.
-					if(sArea <= _road.roadWidth/2){
+					if(distanceToLine <= _road.roadWidth/2){
 						
 						//-----angle between start - end
 						float angel2to3 = (Mathf.Pow(a, 2) - Mathf.Pow(m, 2) + Mathf.Pow(n, 2))/(2*a*n);

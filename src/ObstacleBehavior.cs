@@ -21,8 +21,8 @@ public class ObstacleBehavior : MonoBehaviour {
         }
 
         foreach (LayerMask layer in layers) {
-            int bitDifference = 1 << collision.gameObject.layer;
-            if (bitDifference == layer.value) {
+            int layerBit = 1 << collision.gameObject.layer;
+            if (layerBit == layer.value) {
                 _damaged = true;
                 StartCoroutine(Dispose());
             }

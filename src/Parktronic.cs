@@ -10,7 +10,7 @@ public class Parktronic : MonoBehaviour {
 	private GameObject _truckJack;
 	private GameObject _trailerHook;
 	private bool _instantiated;
-	private GameObject truckObject;
+	private GameObject trailerObject;
 	private bool _connected;
 
 	private bool _sameDirection;
@@ -30,10 +30,10 @@ public class Parktronic : MonoBehaviour {
 
 		if(GameObject.FindGameObjectWithTag("Trailer")){
 			
-			truckObject = GameObject.FindGameObjectWithTag("Trailer");
+			trailerObject = GameObject.FindGameObjectWithTag("Trailer");
 			
 			Vector3 carForward = transform.TransformDirection(Vector3.forward);
-			Vector3 directionToTarget = truckObject.transform.position - transform.position;
+			Vector3 directionToTarget = trailerObject.transform.position - transform.position;
 			
 			// A negative dot means the trailer is behind the truck, which is what the aid needs
 			// for reversing onto it.
@@ -44,7 +44,7 @@ public class Parktronic : MonoBehaviour {
 			}
 			
 			// Active only within distance, while not yet hooked and with the trailer behind.
-			if(Vector3.Distance(gameObject.transform.position, truckObject.transform.position) < distance && !GetComponent<Truck>().HookedUp && _sameDirection){
+			if(Vector3.Distance(gameObject.transform.position, trailerObject.transform.position) < distance && !GetComponent<Truck>().HookedUp && _sameDirection){
 				activated = true;
 			}else{
 				activated = false;
