@@ -63,7 +63,7 @@ public class Parktronic : MonoBehaviour {
 			if(activated){
 				// Throws if the trailer has no HookStateTransiever child, since .gameObject is
 				// read before the check.
-				_trailerHook = GameObject.FindGameObjectWithTag("Trailer").transform.GetComponentInChildren<HookStateTransiever>().gameObject;
+				_trailerHook = trailerObject.transform.GetComponentInChildren<HookStateTransiever>().gameObject;
 				if(_trailerHook){
 					if(!_instantiated||_tempSign == null){
 						
